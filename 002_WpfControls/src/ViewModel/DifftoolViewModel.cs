@@ -1,0 +1,9 @@
+namespace WpfControls.ViewModel
+{
+    /// <summary>
+    /// Empty placeholder; holds no state or behaviour.
+    /// </summary>
+    internal class DifftoolViewModel
+    {
+    }
+}
