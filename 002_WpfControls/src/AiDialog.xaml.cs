@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using WpfControls.Common;
 using WpfControls.Helpers;
 using WpfControls.ViewModel;
 
@@ -265,7 +264,7 @@ namespace WpfControls
                         args.Value = msg;
                         FireWPFControlEvent(args);
                     }
-                    else if (txtBlock.Text.Contains("현재 문서를 클라우드에 업로드하고 자동 저장하기"))
+                    else if (txtBlock.Text.Contains("현재 문서를 클라우드에 올리고 자동 저장하기"))
                     {
                         string cmd = "SyncCloudForCurDoc";
                         string msg = "";

@@ -146,7 +146,7 @@ namespace WpfControls
 
         public void SetTextEditProperties(string properties)
         {
-            AnnotPropertiesViewModel.MakeProperties(AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_TYPE_TEXTEDIT, properties, 0);
+            AnnotPropertiesViewModel.MakeProperties(AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_TYPE_TEXTEDIT, properties, 0);
         }
         public void SetPropertyMode(int mode)
         {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using WpfControls.Common;
 using WpfControls.ViewModel;
 
 namespace WpfControls
@@ -124,11 +123,11 @@ namespace WpfControls
                 _popupItems.Insert(GetIndexItemOfInsert(item), item);
             }
 
-            if (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_ELLIPSE
-                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_POLYGON
-                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_RECTANGLE
-                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_REDACT
-                || (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_FREETEXT && !isDefaultTtype))
+            if (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_ELLIPSE
+                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_POLYGON
+                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_RECTANGLE
+                || annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_REDACT
+                || (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_FREETEXT && !isDefaultTtype))
             {
                 item = new ToolkitItem();
                 item.Name = "fillProperties";
@@ -138,7 +137,7 @@ namespace WpfControls
                 _popupItems.Insert(GetIndexItemOfInsert(item), item);
             }
 
-            if (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.EZPDF_ANNOT_TYPE_FREETEXT)
+            if (annotType == AnnotPropertiesViewModel.ANNOT_TYPE.GARROTIX_ANNOT_TYPE_FREETEXT)
             {
                 
                 item = new ToolkitItem();

@@ -9,6 +9,22 @@ using WpfControls.ViewModel;
 namespace WpfControls
 {
     /// <summary>
+    /// The host's pane ids, numbered as SideToolbar_Edit4.ShowPane numbers the same panes.
+    /// </summary>
+    public enum PaneId
+    {
+        Pages = 365,
+        OutLines = 366,
+        BlackMarks = 367,
+        BookMarks = 368,
+        FileAttachment = 369,
+        FindReplace = 370,
+        Thumbnails = 371,
+        Layers = 372,
+        AI = 770
+    }
+
+    /// <summary>
     /// SideToolbar.xaml에 대한 상호 작용 논리
     /// </summary>
     public partial class SideToolbar : Grid

@@ -40,6 +40,7 @@ namespace WpfControls
             lbSticker2.ItemsSource = this._stickerListViewModel2.MenuItems;
             lbSticker3.ItemsSource = this._stickerListViewModel3.MenuItems;
             lbSticker4.ItemsSource = this._stickerListViewModel4.MenuItems;
+            lbSticker5.ItemsSource = this._stickerListViewModel5.MenuItems;
             lbSticker6.ItemsSource = this._stickerListViewModel6.MenuItems;
 
             _stickerListViewModel.SetStickerList("");

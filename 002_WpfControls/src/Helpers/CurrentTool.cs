@@ -71,7 +71,7 @@ namespace WpfControls.Helpers
             if (tool == "HandTool") _currentTool = TOOL_TYPE.HAND;
             else if (tool == "TextSelTool") _currentTool = TOOL_TYPE.TEXTSELECT;
             else if (tool == "FreetextTypewriteTool") _currentTool = TOOL_TYPE.FREETEXT_TYPEWRITER;
-            else if (tool == "FreeTextTool") _currentTool = TOOL_TYPE.FREETEXT;
+            else if (tool == "FreetextTool") _currentTool = TOOL_TYPE.FREETEXT;
             else if (tool == "HighlightTool") _currentTool = TOOL_TYPE.HIGHLIGHT;
             else if (tool == "StrikeoutTool") _currentTool = TOOL_TYPE.STRIKEOUT;
             else if (tool == "UnderlineTool") _currentTool = TOOL_TYPE.UNDERLINE;

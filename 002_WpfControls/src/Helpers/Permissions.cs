@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using XXDFServerAccess;
 
 namespace WpfControls.Helpers
 {

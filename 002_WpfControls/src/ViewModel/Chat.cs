@@ -5,6 +5,13 @@ using WpfControls.Helpers;
 
 namespace WpfControls.ViewModel
 {
+    public enum CHAT_TYPE
+    {
+        TEXT,
+        BUTTON,
+        SEL_PAGES
+    }
+
     /// <summary>
     /// One chat bubble. Which side it sits on and which part of its template shows are derived from
     /// Talker and Type, not stored.

@@ -5,7 +5,6 @@ using System.Net.Http.Headers;
 using System.Windows;
 using System.Windows.Controls;
 using WpfControls.Helpers;
-using WpfControls.View;
 using System.Windows.Threading;
 
 namespace WpfControls.ViewModel

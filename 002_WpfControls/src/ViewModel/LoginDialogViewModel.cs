@@ -2,7 +2,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows;
 using System.Windows.Controls;
-using WpfControls.View;
 using WpfControls.Helpers;
 
 namespace WpfControls.ViewModel
