@@ -1,0 +1,68 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace WpfControls
+{
+    /// <summary>
+    /// The zoom box: Return, typed or forwarded by the host, raises "setzoom" with the percentage
+    /// without its '%'; the drop-down button raises its x:Name so the host can open ZoomList.
+    /// </summary>
+    public partial class Zoom : Grid
+    {
+        public event EventHandler<WPFControlEventArgs> WPFControlEvent;
+
+        public Zoom()
+        {
+            InitializeComponent();
+        }
+
+        protected virtual void FireWPFControlEvent(WPFControlEventArgs args)
+        {
+            WPFControlEvent?.Invoke(this, args);
+        }
+
+        public void SetZoom(int zoom)
+        {
+            textZoom.Text = zoom + "%";
+        }
+
+        private void FireSetZoom()
+        {
+            WPFControlEventArgs args = new WPFControlEventArgs("setzoom");
+            args.Value = textZoom.Text.TrimEnd('%');
+            FireWPFControlEvent(args);
+        }
+
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            FireWPFControlEvent(new WPFControlEventArgs(((Button)sender).Name));
+        }
+
+        private void textZoom_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Return)
+                FireSetZoom();
+        }
+
+        /// <summary>
+        /// Receives raw key codes forwarded by the host: enter sets the zoom, left and right move
+        /// the caret one place.
+        /// </summary>
+        public void TransferKeyMessage(int key)
+        {
+            switch (key)
+            {
+                case 0xD: // enter
+                    FireSetZoom();
+                    break;
+                case 0x25: // left
+                case 0x27: // right
+                    int pos = textZoom.SelectionStart + (key == 0x25 ? -1 : 1);
+                    textZoom.Select(Math.Max(pos, 0), 0);
+                    break;
+            }
+        }
+    }
+}
