@@ -2,6 +2,9 @@ using System.Runtime.InteropServices;
 
 using int32_t = System.Int32;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WpfControls.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BridgeExample")]
+
 // The native side of the bridge, as the host lays it out. Every proxy is a CManagedObjectProxy: a
 // GCHandle to its managed object in the first int32. A bridge holds the GCHandle of its managed
 // receiver at +0 and the host's callback at +8.
