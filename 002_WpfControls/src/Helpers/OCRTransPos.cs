@@ -2,7 +2,11 @@ namespace WpfControls.Helpers
 {
     public class PelnoVan
     {
-        public static readonly string uriHost = "https://portal.example";
+        /// <summary>
+        /// The cloud server; the environment variable WPFCONTROLS_CLOUD_HOST points it elsewhere,
+        /// such as a stand-in on this machine.
+        /// </summary>
+        public static readonly string uriHost = System.Environment.GetEnvironmentVariable("WPFCONTROLS_CLOUD_HOST") ?? "https://portal.example";
     }
 
     public class UserInfo

@@ -1,0 +1,214 @@
+// Stand-in for the cloud server, which can't be had here: only the endpoints that
+// CloudClientHelper calls, in the forms it sends them, with documents and their xfdf and
+// bookmark side files kept in memory. Every call needs a Bearer token; an unknown fileId is
+// refused with a non-ACK answer (404 for a download). It listens on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Newtonsoft.Json;
+
+namespace Stubs
+{
+    public sealed class CloudServer : IDisposable
+    {
+        private class Document
+        {
+            public string Name;
+            public byte[] Data;
+            public readonly Dictionary<string, byte[]> SideFiles = new Dictionary<string, byte[]>();
+        }
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly Dictionary<string, Document> _documents = new Dictionary<string, Document>();
+        private int _nextId = 1;
+
+        /// <summary>The address to give the client, "http://127.0.0.1:port".</summary>
+        public string Address { get; }
+
+        public CloudServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Address = "http://127.0.0.1:" + port;
+            _listener.Prefixes.Add(Address + "/");
+            _listener.Start();
+            _listener.BeginGetContext(OnContext, null);
+        }
+
+        public byte[] DocumentData(string fileId)
+        {
+            lock (_documents)
+                return _documents[fileId].Data;
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+
+        private void OnContext(IAsyncResult ar)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = _listener.EndGetContext(ar);
+                _listener.BeginGetContext(OnContext, null);
+            }
+            catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
+            {
+                return;
+            }
+            using (HttpListenerResponse response = context.Response)
+            {
+                lock (_documents)
+                    Handle(context.Request, response);
+            }
+        }
+
+        private void Handle(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            string auth = request.Headers["Authorization"] ?? "";
+            if (!auth.StartsWith("Bearer ") || auth.Length == "Bearer ".Length)
+            {
+                response.StatusCode = 401;
+                return;
+            }
+            byte[] body;
+            using (var ms = new MemoryStream())
+            {
+                request.InputStream.CopyTo(ms);
+                body = ms.ToArray();
+            }
+            string[] path = request.Url.AbsolutePath.Trim('/').Split('/');
+            if (path.Length != 3 || path[0] != "api")
+            {
+                response.StatusCode = 404;
+                return;
+            }
+            string kind = path[1], action = path[2];
+            string fileId = request.QueryString["fileId"];
+            Document document = null;
+
+            if (request.HttpMethod == "POST" && kind == "cloud" && action == "upload")
+            {
+                var part = ReadFilePart(request.ContentType, body);
+                fileId = (_nextId++).ToString();
+                document = new Document { Name = part.Item1, Data = part.Item2 };
+                _documents[fileId] = document;
+                Answer(response, new { result = "ACK", files = new[] { new { fileId, name = document.Name } } });
+                return;
+            }
+            if (kind == "xfdf" || kind == "bookmark")
+            {
+                if (action == "delete")
+                    fileId = Encoding.UTF8.GetString(body).Split('&').Where(x => x.StartsWith("fileId="))
+                        .Select(x => Uri.UnescapeDataString(x.Substring("fileId=".Length))).FirstOrDefault();
+                if (fileId == null || !_documents.TryGetValue(fileId, out document))
+                {
+                    if (action == "download")
+                        response.StatusCode = 404;
+                    else
+                        Answer(response, new { result = "NACK", errorDescription = "unknown fileId" });
+                    return;
+                }
+                if (request.HttpMethod == "POST" && action == "upload")
+                {
+                    document.SideFiles[kind] = ReadFilePart(request.ContentType, body).Item2;
+                    Answer(response, new { result = "ACK", files = new[] { new { fileId, name = document.Name } } });
+                    return;
+                }
+                if (request.HttpMethod == "GET" && action == "download")
+                {
+                    byte[] data;
+                    if (!document.SideFiles.TryGetValue(kind, out data))
+                    {
+                        response.StatusCode = 404;
+                        return;
+                    }
+                    response.ContentType = "application/octet-stream";
+                    response.OutputStream.Write(data, 0, data.Length);
+                    return;
+                }
+                if (request.HttpMethod == "POST" && action == "delete")
+                {
+                    if (document.SideFiles.Remove(kind))
+                        Answer(response, new { result = "ACK" });
+                    else
+                        Answer(response, new { result = "NACK", errorDescription = "no " + kind + " for this fileId" });
+                    return;
+                }
+            }
+            if (request.HttpMethod == "POST" && kind == "cloud" && action == "replace")
+            {
+                if (fileId == null || !_documents.TryGetValue(fileId, out document))
+                {
+                    Answer(response, new { result = "NACK", errorDescription = "unknown fileId" });
+                    return;
+                }
+                var part = ReadFilePart(request.ContentType, body);
+                document.Name = part.Item1;
+                document.Data = part.Item2;
+                Answer(response, new { result = "ACK", files = new[] { new { fileId, name = document.Name } } });
+                return;
+            }
+            response.StatusCode = 404;
+        }
+
+        private static void Answer(HttpListenerResponse response, object answer)
+        {
+            byte[] data = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
+            response.ContentType = "application/json";
+            response.OutputStream.Write(data, 0, data.Length);
+        }
+
+        /// <summary>The file name and bytes of the first part of a multipart/form-data body that has a filename.</summary>
+        internal static Tuple<string, byte[]> ReadFilePart(string contentType, byte[] body)
+        {
+            string boundary = contentType.Split(';').Select(x => x.Trim())
+                .First(x => x.StartsWith("boundary=")).Substring("boundary=".Length).Trim('"');
+            byte[] delimiter = Encoding.ASCII.GetBytes("--" + boundary);
+            byte[] headerEnd = Encoding.ASCII.GetBytes("\r\n\r\n");
+            int start = IndexOf(body, delimiter, 0);
+            while (start >= 0)
+            {
+                int headersStart = start + delimiter.Length + 2;
+                int next = IndexOf(body, delimiter, headersStart);
+                int bodyStart = IndexOf(body, headerEnd, headersStart);
+                if (next < 0 || bodyStart < 0 || bodyStart > next)
+                    break;
+                string headers = Encoding.UTF8.GetString(body, headersStart, bodyStart - headersStart);
+                int nameAt = headers.IndexOf("filename=\"");
+                if (nameAt >= 0)
+                {
+                    nameAt += "filename=\"".Length;
+                    string fileName = headers.Substring(nameAt, headers.IndexOf('"', nameAt) - nameAt);
+                    bodyStart += headerEnd.Length;
+                    byte[] data = new byte[next - 2 - bodyStart];
+                    Array.Copy(body, bodyStart, data, 0, data.Length);
+                    return Tuple.Create(fileName, data);
+                }
+                start = next;
+            }
+            throw new InvalidDataException("no file part");
+        }
+
+        private static int IndexOf(byte[] data, byte[] pattern, int from)
+        {
+            for (int i = from; i <= data.Length - pattern.Length; i++)
+            {
+                int j = 0;
+                while (j < pattern.Length && data[i + j] == pattern[j])
+                    j++;
+                if (j == pattern.Length)
+                    return i;
+            }
+            return -1;
+        }
+    }
+}
