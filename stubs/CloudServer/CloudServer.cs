@@ -97,7 +97,7 @@ namespace Stubs
 
             if (request.HttpMethod == "POST" && kind == "cloud" && action == "upload")
             {
-                var part = ReadFilePart(request.ContentType, body);
+                var part = Multipart.Read(request.ContentType, body).Values.First();
                 fileId = (_nextId++).ToString();
                 document = new Document { Name = part.Item1, Data = part.Item2 };
                 _documents[fileId] = document;
@@ -119,7 +119,7 @@ namespace Stubs
                 }
                 if (request.HttpMethod == "POST" && action == "upload")
                 {
-                    document.SideFiles[kind] = ReadFilePart(request.ContentType, body).Item2;
+                    document.SideFiles[kind] = Multipart.Read(request.ContentType, body).Values.First().Item2;
                     Answer(response, new { result = "ACK", files = new[] { new { fileId, name = document.Name } } });
                     return;
                 }
@@ -151,7 +151,7 @@ namespace Stubs
                     Answer(response, new { result = "NACK", errorDescription = "unknown fileId" });
                     return;
                 }
-                var part = ReadFilePart(request.ContentType, body);
+                var part = Multipart.Read(request.ContentType, body).Values.First();
                 document.Name = part.Item1;
                 document.Data = part.Item2;
                 Answer(response, new { result = "ACK", files = new[] { new { fileId, name = document.Name } } });
@@ -165,50 +165,6 @@ namespace Stubs
             byte[] data = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
             response.ContentType = "application/json";
             response.OutputStream.Write(data, 0, data.Length);
-        }
-
-        /// <summary>The file name and bytes of the first part of a multipart/form-data body that has a filename.</summary>
-        internal static Tuple<string, byte[]> ReadFilePart(string contentType, byte[] body)
-        {
-            string boundary = contentType.Split(';').Select(x => x.Trim())
-                .First(x => x.StartsWith("boundary=")).Substring("boundary=".Length).Trim('"');
-            byte[] delimiter = Encoding.ASCII.GetBytes("--" + boundary);
-            byte[] headerEnd = Encoding.ASCII.GetBytes("\r\n\r\n");
-            int start = IndexOf(body, delimiter, 0);
-            while (start >= 0)
-            {
-                int headersStart = start + delimiter.Length + 2;
-                int next = IndexOf(body, delimiter, headersStart);
-                int bodyStart = IndexOf(body, headerEnd, headersStart);
-                if (next < 0 || bodyStart < 0 || bodyStart > next)
-                    break;
-                string headers = Encoding.UTF8.GetString(body, headersStart, bodyStart - headersStart);
-                int nameAt = headers.IndexOf("filename=\"");
-                if (nameAt >= 0)
-                {
-                    nameAt += "filename=\"".Length;
-                    string fileName = headers.Substring(nameAt, headers.IndexOf('"', nameAt) - nameAt);
-                    bodyStart += headerEnd.Length;
-                    byte[] data = new byte[next - 2 - bodyStart];
-                    Array.Copy(body, bodyStart, data, 0, data.Length);
-                    return Tuple.Create(fileName, data);
-                }
-                start = next;
-            }
-            throw new InvalidDataException("no file part");
-        }
-
-        private static int IndexOf(byte[] data, byte[] pattern, int from)
-        {
-            for (int i = from; i <= data.Length - pattern.Length; i++)
-            {
-                int j = 0;
-                while (j < pattern.Length && data[i + j] == pattern[j])
-                    j++;
-                if (j == pattern.Length)
-                    return i;
-            }
-            return -1;
         }
     }
 }

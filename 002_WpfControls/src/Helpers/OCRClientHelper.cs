@@ -26,7 +26,11 @@ namespace WpfControls.Helpers
     {
         public static ProgressContext _progressContext;
         private static readonly HttpClient _client = new HttpClient();
-        private static readonly string _baseAddress = "http://192.168.0.18:80/";
+        /// <summary>
+        /// The OCR server; the environment variable WPFCONTROLS_OCR_HOST points it elsewhere, such
+        /// as a stand-in on this machine.
+        /// </summary>
+        private static readonly string _baseAddress = Environment.GetEnvironmentVariable("WPFCONTROLS_OCR_HOST") ?? "http://192.168.0.18:80/";
         private static readonly string _jsonIdPw = "{\"id\":\"<OCR_USER_ID>\",\"pw\":\"<OCR_PASSWORD>\"}";
        
 
