@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Stubs;
@@ -18,10 +17,7 @@ namespace WpfControls.Tests
 
         public OcrAddressFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            Address = HttpStub.FreeAddress() + "/";
             Environment.SetEnvironmentVariable("WPFCONTROLS_OCR_HOST", Address);
         }
     }

@@ -4,16 +4,14 @@
 // refused with a non-ACK answer (404 for a download). It listens on 127.0.0.1.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Newtonsoft.Json;
 
 namespace Stubs
 {
-    public sealed class CloudServer : IDisposable
+    public sealed class CloudServer : HttpStub
     {
         private class Document
         {
@@ -22,23 +20,19 @@ namespace Stubs
             public readonly Dictionary<string, byte[]> SideFiles = new Dictionary<string, byte[]>();
         }
 
-        private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, Document> _documents = new Dictionary<string, Document>();
         private int _nextId = 1;
 
         /// <summary>The address to give the client, "http://127.0.0.1:port".</summary>
         public string Address { get; }
 
-        public CloudServer()
+        public CloudServer() : this(FreeAddress())
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Address = "http://127.0.0.1:" + port;
-            _listener.Prefixes.Add(Address + "/");
-            _listener.Start();
-            _listener.BeginGetContext(OnContext, null);
+        }
+
+        private CloudServer(string address) : base(address + "/")
+        {
+            Address = address;
         }
 
         public byte[] DocumentData(string fileId)
@@ -47,28 +41,10 @@ namespace Stubs
                 return _documents[fileId].Data;
         }
 
-        public void Dispose()
+        protected override void Handle(HttpListenerContext context)
         {
-            _listener.Close();
-        }
-
-        private void OnContext(IAsyncResult ar)
-        {
-            HttpListenerContext context;
-            try
-            {
-                context = _listener.EndGetContext(ar);
-                _listener.BeginGetContext(OnContext, null);
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
-            {
-                return;
-            }
-            using (HttpListenerResponse response = context.Response)
-            {
-                lock (_documents)
-                    Handle(context.Request, response);
-            }
+            lock (_documents)
+                Handle(context.Request, context.Response);
         }
 
         private void Handle(HttpListenerRequest request, HttpListenerResponse response)
@@ -79,12 +55,7 @@ namespace Stubs
                 response.StatusCode = 401;
                 return;
             }
-            byte[] body;
-            using (var ms = new MemoryStream())
-            {
-                request.InputStream.CopyTo(ms);
-                body = ms.ToArray();
-            }
+            byte[] body = ReadBody(request);
             string[] path = request.Url.AbsolutePath.Trim('/').Split('/');
             if (path.Length != 3 || path[0] != "api")
             {

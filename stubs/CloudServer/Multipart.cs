@@ -1,4 +1,4 @@
-// Part of the server stand-ins: reads a multipart/form-data body as the clients send it.
+// Part of the server stand-ins (the OCR stand-in uses it too): reads a multipart/form-data body as the clients send it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,10 +7,10 @@ using System.Text.RegularExpressions;
 
 namespace Stubs
 {
-    internal static class Multipart
+    public static class Multipart
     {
         /// <summary>Each part's file name and bytes, by the part's name.</summary>
-        internal static Dictionary<string, Tuple<string, byte[]>> Read(string contentType, byte[] body)
+        public static Dictionary<string, Tuple<string, byte[]>> Read(string contentType, byte[] body)
         {
             var parts = new Dictionary<string, Tuple<string, byte[]>>();
             string boundary = contentType.Split(';').Select(x => x.Trim())

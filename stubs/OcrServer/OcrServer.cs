@@ -15,52 +15,23 @@ using Newtonsoft.Json.Linq;
 
 namespace Stubs
 {
-    public sealed class OcrServer : IDisposable
+    public sealed class OcrServer : HttpStub
     {
-        private readonly HttpListener _listener = new HttpListener();
-
-        /// <summary>address is "http://127.0.0.1:port/".</summary>
-        public OcrServer(string address)
+        public OcrServer(string address) : base(address)
         {
-            _listener.Prefixes.Add(address);
-            _listener.Start();
-            _listener.BeginGetContext(OnContext, null);
         }
 
-        public void Dispose()
+        protected override void Handle(HttpListenerContext context)
         {
-            _listener.Close();
-        }
-
-        private void OnContext(IAsyncResult ar)
-        {
-            HttpListenerContext context;
-            try
-            {
-                context = _listener.EndGetContext(ar);
-                _listener.BeginGetContext(OnContext, null);
-            }
-            catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException)
-            {
-                return;
-            }
-            using (HttpListenerResponse response = context.Response)
-            {
-                string refusal = Handle(context.Request, response);
-                if (refusal != null)
-                    Send(response, "text/html", Encoding.UTF8.GetBytes(refusal));
-            }
+            string refusal = Handle(context.Request, context.Response);
+            if (refusal != null)
+                Send(context.Response, "text/html", Encoding.UTF8.GetBytes(refusal));
         }
 
         /// <summary>Answers the request, or returns why it is refused.</summary>
         private static string Handle(HttpListenerRequest request, HttpListenerResponse response)
         {
-            byte[] body;
-            using (var ms = new MemoryStream())
-            {
-                request.InputStream.CopyTo(ms);
-                body = ms.ToArray();
-            }
+            byte[] body = ReadBody(request);
             string path = request.Url.AbsolutePath.Trim('/');
             if (request.HttpMethod != "POST")
                 return "POST only";
