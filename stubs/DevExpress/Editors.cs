@@ -87,7 +87,7 @@ namespace DevExpress.Xpf.Editors
             base.OnTextChanged(e);
             try
             {
-                Color = (Color)ColorConverter.ConvertFromString(Text);
+                SetCurrentValue(ColorProperty, (Color)ColorConverter.ConvertFromString(Text));
             }
             catch (FormatException)
             {
