@@ -27,6 +27,7 @@ namespace WpfControls.Tests
     }
 
     /// <summary>CloudClientHelper against the cloud server stand-in, in the order CloudDialog calls it.</summary>
+    [Collection("servers on 127.0.0.1")]
     public class CloudClientTests : IClassFixture<CloudServerFixture>, IDisposable
     {
         private readonly CloudServer _server;

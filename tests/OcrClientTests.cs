@@ -23,6 +23,7 @@ namespace WpfControls.Tests
     }
 
     /// <summary>OCRClientHelper as OcrDialog calls it, against the OCR server stand-in.</summary>
+    [Collection("servers on 127.0.0.1")]
     public class OcrClientTests : IClassFixture<OcrAddressFixture>, IDisposable
     {
         private readonly string _address;
