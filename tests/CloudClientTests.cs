@@ -57,7 +57,7 @@ namespace WpfControls.Tests
         {
             Assert.StartsWith("http://127.0.0.1:", PelnoVan.uriHost);
             var cts = new CancellationTokenSource();
-            CloudResponse uploaded = CloudClientHelper.UploadAsync("token", null, WriteFile("문서.pdf", "%PDF-1"), cts).Result;
+            CloudResponse uploaded = CloudClientHelper.UploadAsync("token", "", WriteFile("문서.pdf", "%PDF-1"), cts).Result;
             Assert.Equal("ACK", uploaded.result);
             string fileId = uploaded.files[0].fileId;
             Assert.Equal("문서.pdf", uploaded.files[0].name);
