@@ -73,6 +73,7 @@ namespace WpfControls.Tests
                 listener.BeginGetContext(ar =>
                 {
                     HttpListenerContext context = listener.EndGetContext(ar);
+                    context.Response.KeepAlive = false;
                     context.Response.ContentType = "application/pdf";
                     context.Response.Headers["hashdata"] = "0";
                     byte[] data = Encoding.ASCII.GetBytes("%PDF-tampered");

@@ -58,6 +58,9 @@ namespace Stubs
             }
             using (context.Response)
             {
+                // Each answer closes its connection, so no client keeps one to a stand-in that a
+                // test has stopped.
+                context.Response.KeepAlive = false;
                 Handle(context);
             }
         }
