@@ -6,7 +6,8 @@ namespace WpfControls
     /// <summary>
     /// Asks for a serial number. OK raises WPFControlEvent "CheckSerial" with the serial; the host
     /// checks it and answers through SetCheckSerialResult: nonzero closes the window, zero keeps it
-    /// open. serialInput holds the serial after the window closes, or "" when cancelled.
+    /// open. serialInput holds the serial after the window closes when the host accepted it, or ""
+    /// when the window closes otherwise.
     /// </summary>
     public partial class SerialWindow : Window
     {
@@ -26,26 +27,28 @@ namespace WpfControls
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             tbSerial.Text = serialInput;
+            serialInput = "";
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            serialInput = tbSerial.Text;
             WPFControlEventArgs args = new WPFControlEventArgs("CheckSerial");
-            args.Value = serialInput;
+            args.Value = tbSerial.Text;
             FireWPFControlEvent(args);
         }
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            serialInput = "";
             Close();
         }
 
         public void SetCheckSerialResult(int nResult)
         {
             if (nResult != 0)
+            {
+                serialInput = tbSerial.Text;
                 Close();
+            }
             else
                 tbResult.Text = "시리얼 번호가 올바르지 않습니다.";
         }
