@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using WpfControls.Helpers;
 
 namespace WpfControls
 {
@@ -44,6 +45,18 @@ namespace WpfControls
         {
             if (e.Key == Key.Return)
                 FireSetZoom();
+
+            // The box gets its keys from the host, so it inserts the typed character itself.
+            string zoomvalue = textZoom.Text;
+            char ch = CommonHelpers.GetCharFromKey(e.Key);
+            if (ch != ' ')
+            {
+                int pos = textZoom.SelectionStart;
+                if (textZoom.SelectionLength > 0)
+                    zoomvalue = zoomvalue.Remove(pos, textZoom.SelectionLength);
+                textZoom.Text = zoomvalue.Insert(pos, ch.ToString());
+                textZoom.Select(pos + 1, 0);
+            }
         }
 
         /// <summary>
