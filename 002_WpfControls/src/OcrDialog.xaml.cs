@@ -295,7 +295,7 @@ namespace WpfControls
         {
             if (_originPath.Length > 0)
             {
-                tbTargetPath.Text = System.IO.Path.GetDirectoryName(_originPath);
+                SetTargetPath(Path.GetDirectoryName(_originPath), _originPath);
             }
         }
 
