@@ -1132,6 +1132,12 @@ internal unsafe partial class Module1
         ((WpfControls.MessageBar)kn((msclr.gcroot_auto*)self)).WPFControlEvent -= value;
     }
 
+    internal static unsafe void pg(CMessageBarProxy*self, char*message, char*link)
+    {
+        ((WpfControls.MessageBar)kn((msclr.gcroot_auto*)self))._messageItem.MessageString = new string(message);
+        ((WpfControls.MessageBar)kn((msclr.gcroot_auto*)self))._messageItem.LinkMessage = new string(link);
+    }
+
     [SpecialName]
     internal static unsafe COcrDialogProxy*ph(COcrDialogProxy*self, COcrDialogProxy*source)
     {
