@@ -1,3 +1,4 @@
+using System;
 using NAudio.CoreAudioApi;
 
 namespace WpfControls.Helpers
@@ -7,32 +8,37 @@ namespace WpfControls.Helpers
     /// </summary>
     public class AudioHelper
     {
-        private static AudioEndpointVolume EndpointVolume()
+        /// <summary>
+        /// Opens the default device for one use; disposing the device also disposes its
+        /// AudioEndpointVolume and unregisters its change callback.
+        /// </summary>
+        private static T WithEndpointVolume<T>(Func<AudioEndpointVolume, T> use)
         {
             using (var enumerator = new MMDeviceEnumerator())
+            using (var device = enumerator.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia))
             {
-                return enumerator.GetDefaultAudioEndpoint(DataFlow.Render, Role.Multimedia).AudioEndpointVolume;
+                return use(device.AudioEndpointVolume);
             }
         }
 
         public static float GetMasterVolume()
         {
-            return EndpointVolume().MasterVolumeLevelScalar * 100;
+            return WithEndpointVolume(v => v.MasterVolumeLevelScalar * 100);
         }
 
         public static void SetMasterVolume(float volume)
         {
-            EndpointVolume().MasterVolumeLevelScalar = volume / 100;
+            WithEndpointVolume(v => v.MasterVolumeLevelScalar = volume / 100);
         }
 
         public static bool GetMasterVolumeMute()
         {
-            return EndpointVolume().Mute;
+            return WithEndpointVolume(v => v.Mute);
         }
 
         public static void SetMasterVolumeMute(bool isMuted)
         {
-            EndpointVolume().Mute = isMuted;
+            WithEndpointVolume(v => v.Mute = isMuted);
         }
     }
 }
