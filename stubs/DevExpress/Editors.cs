@@ -31,14 +31,6 @@ namespace DevExpress.Xpf.Editors
 {
     public class EditValueChangedEventArgs : RoutedEventArgs
     {
-        public EditValueChangedEventArgs(object oldValue, object newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public object OldValue { get; }
-        public object NewValue { get; }
     }
 
     public delegate void EditValueChangedEventHandler(object sender, EditValueChangedEventArgs e);
@@ -107,7 +99,6 @@ namespace DevExpress.Xpf.Editors
         public object EditValue
         {
             get { return Value; }
-            set { Value = Convert.ToDouble(value, CultureInfo.InvariantCulture); }
         }
 
         public event EditValueChangedEventHandler EditValueChanged
@@ -119,7 +110,7 @@ namespace DevExpress.Xpf.Editors
         protected override void OnValueChanged(double oldValue, double newValue)
         {
             base.OnValueChanged(oldValue, newValue);
-            RaiseEvent(new EditValueChangedEventArgs(oldValue, newValue) { RoutedEvent = EditValueChangedEvent });
+            RaiseEvent(new EditValueChangedEventArgs { RoutedEvent = EditValueChangedEvent });
         }
     }
 
@@ -156,8 +147,7 @@ namespace DevExpress.Xpf.Editors
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             base.OnSelectionChanged(e);
-            object oldValue = e.RemovedItems.Count > 0 ? e.RemovedItems[0] : null;
-            RaiseEvent(new EditValueChangedEventArgs(oldValue, SelectedItem) { RoutedEvent = EditValueChangedEvent });
+            RaiseEvent(new EditValueChangedEventArgs { RoutedEvent = EditValueChangedEvent });
             RaiseEvent(new RoutedEventArgs(SelectedIndexChangedEvent, this));
         }
     }
@@ -168,15 +158,12 @@ namespace DevExpress.Xpf.Editors
         public static readonly RoutedEvent EditValueChangedEvent = EventManager.RegisterRoutedEvent("EditValueChanged",
             RoutingStrategy.Bubble, typeof(EditValueChangedEventHandler), typeof(SpinEdit));
 
-        private decimal _value;
-
         public bool IsFloatValue { get; set; } = true;
         public decimal MinValue { get; set; } = decimal.MinValue;
         public decimal MaxValue { get; set; } = decimal.MaxValue;
 
         public decimal Value
         {
-            get { return _value; }
             set { Text = Math.Min(MaxValue, Math.Max(MinValue, value)).ToString(CultureInfo.InvariantCulture); }
         }
 
@@ -193,15 +180,7 @@ namespace DevExpress.Xpf.Editors
             if (!decimal.TryParse(Text, NumberStyles.Number, CultureInfo.InvariantCulture, out newValue)
                 || newValue < MinValue || newValue > MaxValue || (!IsFloatValue && newValue != decimal.Truncate(newValue)))
                 return;
-            decimal oldValue = _value;
-            _value = newValue;
-            RaiseEvent(new EditValueChangedEventArgs(oldValue, newValue) { RoutedEvent = EditValueChangedEvent });
-        }
-
-        protected override void OnLostKeyboardFocus(System.Windows.Input.KeyboardFocusChangedEventArgs e)
-        {
-            base.OnLostKeyboardFocus(e);
-            Text = _value.ToString(CultureInfo.InvariantCulture);
+            RaiseEvent(new EditValueChangedEventArgs { RoutedEvent = EditValueChangedEvent });
         }
     }
 }
