@@ -60,17 +60,16 @@ public class StickerlistViewModel
             foreach (FileInfo file in directoryInfo.GetFiles())
             {
                 item = new();
-                var filename    = file.ToString();
+                var filename    = file.Name;
                 // The path is built from the given folder plus the file name, so a relative folder
                 // makes the absolute Uri constructor throw.
                 var imgFullPath = thisPath + "\\" + filename;
                 item.IconUri = new Uri(imgFullPath, UriKind.Absolute);
 
-                // Lays items out five to a row: index 7 gives row 1, column 7 % 5 - 1 = 1. The
-                // first item of each row gets column -1.
+                // Lays items out five to a row: index 7 gives row 1, column 7 % 5 = 2.
                 row = (int)col / 5;
                 item.ItemRow = row;
-                item.ItemCol = col % 5 - 1;
+                item.ItemCol = col % 5;
                 col++;
 
                 this.MenuItems.Add(item);
