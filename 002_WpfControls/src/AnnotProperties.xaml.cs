@@ -73,8 +73,9 @@ namespace WpfControls
             fontList.Sort();
             cbFonts.ItemsSource = fontList;
            
-            // The sizes are added as strings, so the fontSize message carries the text shown, for
-            // example "fontSize:12".
+            // The sizes are added once, on the first load, as strings, so the fontSize message
+            // carries the text shown, for example "fontSize:12".
+            if (cbFontSize.Items.Count > 0) return;
             cbFontSize.Items.Add("6");
             cbFontSize.Items.Add("7");
             cbFontSize.Items.Add("8");
@@ -205,10 +206,9 @@ namespace WpfControls
                 double.TryParse(tStr, out tValue);
 
                 if (tValue < 0) tValue = 0f;
-                int iValue = 0;
-                // Opacity is stored as an int. Text with a fraction, such as "50.5", fails
-                // int.TryParse and becomes 0, and a negative value is clamped to 0.
-                int.TryParse(tStr, out iValue);
+                // Opacity is stored as an int, so a value with a fraction, such as "50.5", is
+                // rounded, and a negative value is clamped to 0.
+                int iValue = (int)Math.Round(tValue);
 
                 if (iValue < 0) iValue = 0;
                 AnnotPropertiesViewModel._annotProperties.Opacity = iValue;
