@@ -50,9 +50,9 @@ namespace WpfControls
         }
 
         /// <summary>
-        /// Each call with IsEditor4 true takes another 6 off the group height, and this runs on
-        /// every switch to the annotation tab. Hidden, unlike Collapsed, keeps the checkbox's
-        /// layout space.
+        /// With IsEditor4 true the group is 6 shorter than its 80, however often this runs on a
+        /// switch to the annotation tab. Hidden, unlike Collapsed, keeps the checkbox's layout
+        /// space.
         /// </summary>
         public void SetIsEditor4()
         {
@@ -61,7 +61,7 @@ namespace WpfControls
                 // Inside this branch the condition is always false, so the checkbox is always
                 // Hidden here.
                 cbLoginNameAsAnnotAuthor.Visibility = !_infoGeneralItem.IsEditor4 ? Visibility.Visible : Visibility.Hidden;
-                gbAnnotGeneral.Height = gbAnnotGeneral.Height - 6;
+                gbAnnotGeneral.Height = 80 - 6;
             }
             else
             {
@@ -442,8 +442,8 @@ namespace WpfControls
         #region DocumentInfo events
         private void Button_Click_3(object sender, RoutedEventArgs e)
         {
-            // "hh" is the 12-hour clock with no AM/PM, so 14:05 is written as "02:05:00".
-            string s = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            // "HH" is the 24-hour clock, so 14:05 is written as "14:05:00".
+            string s = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Setting both boxes raises their TextChanged handlers, so the host receives
             // CreationDate and then ModDate.
             tbCreateDate.Text = s;
