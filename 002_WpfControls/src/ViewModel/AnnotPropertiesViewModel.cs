@@ -136,18 +136,17 @@ namespace WpfControls.ViewModel
                     break;
 
                 case ANNOT_TYPE.GARROTIX_ANNOT_TYPE_FREETEXT:
-                    _annotProperties.OpacityVisibility = Visibility.Visible;
                     _annotProperties.TextColorVisibility = Visibility.Visible;
-                    // The check uses "> 0", so "typewriter" is only matched when it is not at the
-                    // very start of the text.
-                    if (properties.IndexOf("typewriter") > 0)
+                    // A typewriter shows its own opacity control and leaves the standard one as
+                    // the earlier annotations set it.
+                    if (properties.IndexOf("typewriter") >= 0)
                     {
-                        _annotProperties.OpacityVisibility = Visibility.Collapsed;
                         _annotProperties.TypeWriterOpacityVisibility = Visibility.Visible; //typewriter opacity is different from standard one, Visible in this case
                         _annotProperties.TextAlignVisibility = Visibility.Collapsed;
                     }
                     else
                     {
+                        _annotProperties.OpacityVisibility = Visibility.Visible;
                         _annotProperties.LineColorVisibility = Visibility.Visible;
                         _annotProperties.LineThicknessVisibility = Visibility.Visible;
                         _annotProperties.BorderStyleVisibility = Visibility.Visible;
@@ -194,6 +193,7 @@ namespace WpfControls.ViewModel
                 // These flags only appear in the text when they are set, so they are cleared first
                 // to stop values carrying over from the last annotation.
                 _annotProperties.IsTypeWriter = false;
+                _annotProperties.IsItalic = false;
                 _annotProperties.IsUnderline = false;
                 _annotProperties.IsStrikeout = false;
                 // Items are applied in order, so later ones can undo earlier ones. For example,
