@@ -119,8 +119,8 @@ namespace WpfControls.Windows
             string sQuerry = uri.Query;
             string strFileId = sQuerry.Substring(sQuerry.IndexOf("fileId=") + 7);
             string strPath = _cloudPath + "\\" + strFileId + "\\";
-            string contentDisposition = e.DownloadOperation.ContentDisposition;
-            string strExt = contentDisposition.Substring(contentDisposition.Length - 4);
+            string contentDisposition = e.DownloadOperation.ContentDisposition.Trim().TrimEnd('"', ';');
+            string strExt = contentDisposition.Substring(Math.Max(0, contentDisposition.Length - 4));
             strExt = strExt.ToLower();
 
             bool isPDF = true;
@@ -201,7 +201,7 @@ namespace WpfControls.Windows
 
             e.DownloadOperation.StateChanged += new EventHandler<object>((sender2, args2) =>
             {
-                switch (_downloadOperation.State)
+                switch (e.DownloadOperation.State)
                 {
                     case CoreWebView2DownloadState.Completed:
                         {
@@ -352,6 +352,7 @@ namespace WpfControls.Windows
                         this.Left = screenWidth / 2 - (this.Width / 2);
                         this.Top = screenHeight / 2 - (this.Height / 2);
                     }
+                    _originUri = new Uri(uri);
                     await webView.EnsureCoreWebView2Async();
                     webView.Source = new Uri(uri);
                     _originUri = webView.Source;
@@ -369,6 +370,7 @@ namespace WpfControls.Windows
             {
                 if (!string.IsNullOrEmpty(_targetUri))
                 {
+                    _originUri = new Uri(_targetUri);
                     await webView.EnsureCoreWebView2Async();
                     webView.Source = new Uri(_targetUri);
                     _originUri = webView.Source;
