@@ -55,10 +55,11 @@ public partial class WindowProgress : Window
     }
 
     /// <summary>
-    /// The timer is never stopped, so it keeps ticking after Close until the window is collected.
+    /// The timer is stopped on the first tick, so it lets the closed window go.
     /// </summary>
     private void Timer_Tick(object sender, EventArgs e)
     {
+        this._timer.Stop();
         this.Close();
     }
 

@@ -37,9 +37,9 @@ namespace WpfControls
 
             // The items control is bound to the shared static collection, so every add, insert and
             // remove below shows up in the toolbar at once, and every Toolkit instance shares the
-            // same list.
+            // same list, which each new instance rebuilds rather than appends to.
             icToolkit.ItemsSource = ToolkitViewModel._toolkitItems;
-            MakeToolkitItem(1,1);
+            RemakeToolkit(1,1);
         }
 
         /// <summary>
