@@ -85,6 +85,7 @@ namespace WpfControls
             {
                 this._progressContext.MainMessage = ex.Message;
                 this._progressContext.SubMessage = "작업 실패.";
+                _response.errorDescription = ex.Message;
                 result = "";
             }
             finally
@@ -94,8 +95,8 @@ namespace WpfControls
 
                 WPFControlEventArgs _event_args = new WPFControlEventArgs("CloudFileUploaded");
 
-                // An empty result means either a non-ACK response or an exception; the error
-                // description overwrites the exception message shown.
+                // An empty result means either a non-ACK response or an exception, whose message
+                // the catch block put in the error description shown.
                 if (string.IsNullOrEmpty(result))
                 {
                     this._progressContext.MainMessage = _response.errorDescription;
@@ -165,10 +166,11 @@ namespace WpfControls
             {
                 this._progressContext.MainMessage = ex.Message;
                 this._progressContext.SubMessage = "작업 실패.";
+                _response = new CloudResponse();
             }
 
-            // Success depends only on the PDF replace; a failure in a side file after ACK still
-            // reports "succeeded" and hides the exception message.
+            // Success needs the PDF replace and both side files; an exception in any of them
+            // reports "failed" and keeps its message.
             WPFControlEventArgs _event_args = new WPFControlEventArgs("CloudFileReplaced");
             if (_response.result == "ACK")
             {
