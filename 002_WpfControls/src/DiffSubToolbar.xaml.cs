@@ -116,6 +116,7 @@ namespace WpfControls
                     {
                         var controlName = "setzoom";
                         var page = textZoom.Text;
+                        page = page.TrimEnd('%');
 
                         WPFControlEventArgs args = new WPFControlEventArgs(controlName);
                         args.Value = page;
@@ -158,7 +159,7 @@ namespace WpfControls
             if (curPage == totalPage)
             {
                 btnNextpage.IsEnabled = false;
-                btnPrevpage.IsEnabled = true;
+                btnPrevpage.IsEnabled = curPage > 1;
             }
             else if (curPage == 1)
             {

@@ -64,10 +64,14 @@ namespace WpfControls
             FireWPFControlEvent(args);
 
             // Cancelling raises SpeakCompleted with Cancelled set, which synth_SpeakCompleted
-            // ignores, so closing does not move to the next page.
+            // ignores, so closing does not move to the next page. Paused speech is resumed first
+            // so that the cancel clears the queue.
+            if (_synth.State == SynthesizerState.Paused)
+                _synth.Resume();
             _synth.SpeakAsyncCancelAll();
             _synth.SpeakCompleted -= new EventHandler<SpeakCompletedEventArgs>(synth_SpeakCompleted);
             DocumentInfo.PelnoVanDocumentEvent -= new EventHandler<WPFControlEventArgs>(DocumentInfo_PelnoVanDocumentEvent);
+            _synth.Dispose();
         }
 
         private void DocumentInfo_PelnoVanDocumentEvent(object sender, WPFControlEventArgs e)
@@ -212,6 +216,7 @@ namespace WpfControls
                 if (text == "__EOF")
                 {
                     this.btnPlayTTS.IsChecked = false;
+                    this.btnPlayTTS.ToolTip = "재생";
                     _isFinished = true;
                 }
             }

@@ -125,6 +125,7 @@ namespace WpfControls.Controls
         private static void ImageSourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             StreamResourceInfo sri = Application.GetResourceStream(new Uri("pack://application:,,," + (e.NewValue as string)));
+            sri?.Stream.Dispose();
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace WpfControls.Controls
 
         private static void ImageSourceChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
-            Application.GetResourceStream(new Uri("pack://application:,,," + (String)e.NewValue));
+            Application.GetResourceStream(new Uri("pack://application:,,," + (String)e.NewValue))?.Stream.Dispose();
         }
 
         /// <summary>

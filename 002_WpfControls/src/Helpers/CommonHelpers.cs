@@ -126,8 +126,8 @@ namespace WpfControls.Helpers
             Stream reader = info.Stream;
             if (null != reader)
             {
-                BinaryReader br = new BinaryReader(reader);
-                FileStream fs = new FileStream(location, FileMode.Create);
+                using BinaryReader br = new BinaryReader(reader);
+                using FileStream fs = new FileStream(location, FileMode.Create);
                 BinaryWriter writer = new BinaryWriter(fs);
                 byte[] buffer = new byte[reader.Length];
                 reader.Read(buffer, 0, buffer.Length);
@@ -147,8 +147,8 @@ namespace WpfControls.Helpers
                 Stream reader = info.Stream;
                 if (null != reader)
                 {
-                    BinaryReader br = new BinaryReader(reader);
-                    FileStream fs = new FileStream(location, FileMode.Create);
+                    using BinaryReader br = new BinaryReader(reader);
+                    using FileStream fs = new FileStream(location, FileMode.Create);
                     BinaryWriter writer = new BinaryWriter(fs);
                     byte[] buffer = new byte[reader.Length];
                     reader.Read(buffer, 0, buffer.Length);

@@ -13,7 +13,7 @@ namespace WpfControls.ViewModel
         private string _curPage = "0";
         private string _diffPage = "0";
         private string _diffCount = "0";
-        private string _curZoom = "100";
+        private string _curZoom = "100%";
 
         public int ToolWidth
         {

@@ -517,7 +517,7 @@ namespace WpfControls.ViewModel
                         MenuItems.Add(temp);
                         // GetOkToChange() is called again for each item, not cached, so the two
                         // items could disagree if permissions change between the calls.
-                        if (Permissions.GetOkToChange() == 0)
+                        if (Permissions.GetOkToChange() <= 0)
                         {
                             temp.IsEnable = false;
                             temp.ForegroundColor = System.Windows.Media.Brushes.Gray;
@@ -529,7 +529,7 @@ namespace WpfControls.ViewModel
                         temp1.IconUri = new Uri("/WpfControls;component/Resources/Images/top_suv_sel_nor.png", UriKind.Relative);
                         temp1.SubGroup = group;
                         MenuItems.Add(temp1);
-                        if (Permissions.GetOkToChange() == 0)
+                        if (Permissions.GetOkToChange() <= 0)
                         {
                             temp1.IsEnable = false;
                             temp1.ForegroundColor = System.Windows.Media.Brushes.Gray;
