@@ -2740,9 +2740,9 @@ internal unsafe partial class Module1
                         } catch (OutOfMemoryException)
                         {
                             // If the doubling allocation fails, this retries once with a much
-                            // smaller block. If that also throws, the outer catch leaves the list
-                            // unchanged and the call returns -1.
-                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int32_t)(*__pexit_list_size * 4 + 8)));
+                            // smaller block of four more slots. If that also throws, the outer
+                            // catch leaves the list unchanged and the call returns -1.
+                            IntPtr block = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr((int32_t)(*__pexit_list_size * 4 + 16)));
                             end = (delegate*<void>*)((byte*)block.ToPointer() + ((byte*)end - (byte*)begin));
                             begin = (delegate*<void>*)block.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4;
