@@ -207,10 +207,9 @@ namespace WpfControls
 
                 if (tValue < 0) tValue = 0f;
                 // Opacity is stored as an int, so a value with a fraction, such as "50.5", is
-                // rounded, and a negative value is clamped to 0.
+                // rounded.
                 int iValue = (int)Math.Round(tValue);
 
-                if (iValue < 0) iValue = 0;
                 AnnotPropertiesViewModel._annotProperties.Opacity = iValue;
             }
 
