@@ -7,17 +7,12 @@ using DevExpress.Xpf.Core;
 
 namespace WpfControls
 {
-   using System;
-   using System.Windows;
-   using System.Windows.Controls;
-
     /// <summary>
     /// Interaction logic for BackStagePage.xaml
     /// </summary>
     public partial class BackStagePage : Grid
     {
-
-           public BackStagePage()
+        public BackStagePage()
         {
             InitializeComponent();
             // The page listens to a static event, so it gets login changes for as long as that

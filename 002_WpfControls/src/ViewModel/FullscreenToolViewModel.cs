@@ -3,7 +3,7 @@ namespace WpfControls.ViewModel
     /// <summary>
     /// Empty placeholder; holds no state or behaviour.
     /// </summary>
-    internal class FullscreenTollViewModel
+    internal class FullscreenToolViewModel
     {
     }
 }

@@ -4,10 +4,6 @@ using System.Windows.Controls;
 
 namespace WpfControls
 {
-   using System;
-   using System.Windows;
-   using System.Windows.Controls;
-
     /// <summary>
     /// Interaction logic for CommonDialog.xaml
     /// </summary>
