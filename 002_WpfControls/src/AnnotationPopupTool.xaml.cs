@@ -30,7 +30,7 @@ namespace WpfControls
 
             ToolkitItem item = new ToolkitItem();
             item.Name = "textToHighlight";
-            item.Style = this.Resources["ibHightlightAnnot"] as Style;
+            item.Style = this.Resources["ibHighlightAnnot"] as Style;
             _popupItems.Add(item);
 
             item = new ToolkitItem();
@@ -117,7 +117,7 @@ namespace WpfControls
             {
                 item = new ToolkitItem();
                 item.Name = "lineProperties";
-                item.Style = this.Resources["ibLineProperteis"] as Style;
+                item.Style = this.Resources["ibLineProperties"] as Style;
                 item.BackgroundColor = borderColor;
                 item.Order = 1;
                 _popupItems.Insert(GetIndexItemOfInsert(item), item);
@@ -131,7 +131,7 @@ namespace WpfControls
             {
                 item = new ToolkitItem();
                 item.Name = "fillProperties";
-                item.Style = this.Resources["ibFillProperteis"] as Style;
+                item.Style = this.Resources["ibFillProperties"] as Style;
                 item.BackgroundColor = bgColor;
                 item.Order = 2;
                 _popupItems.Insert(GetIndexItemOfInsert(item), item);
@@ -142,7 +142,7 @@ namespace WpfControls
                 
                 item = new ToolkitItem();
                 item.Name = "textProperties";
-                item.Style = this.Resources["ibTextProperteis"] as Style;
+                item.Style = this.Resources["ibTextProperties"] as Style;
                 item.BackgroundColor = fontColor;
                 item.Order = 3;
                 _popupItems.Insert(GetIndexItemOfInsert(item), item);

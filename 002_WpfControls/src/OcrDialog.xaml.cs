@@ -89,12 +89,12 @@ namespace WpfControls
             var val = tb.Text;
             var ch = CommonHelpers.GetCharFromKey(e.Key);
             if (ch == ' ') return;
-            var cusorIdx = tb.SelectionStart;
+            var cursorIdx = tb.SelectionStart;
             var selLen = tb.SelectionLength;
-            if (selLen > 0) val = val.Remove(cusorIdx, selLen);
-            val = val.Insert(cusorIdx, ch.ToString());
+            if (selLen > 0) val = val.Remove(cursorIdx, selLen);
+            val = val.Insert(cursorIdx, ch.ToString());
             tb.Text = val;
-            tb.Select(++cusorIdx, 0);
+            tb.Select(++cursorIdx, 0);
         }
 
         /// <summary>
@@ -113,11 +113,11 @@ namespace WpfControls
                     break;
                 case (int)Keys.Left:              //left
                 case (int)Keys.Right:              //right
-                    var cusorIdx = tb.SelectionStart;
-                    if (key == (int)Keys.Left) cusorIdx--;
-                    if (key == (int)Keys.Right) cusorIdx++;
-                    if (cusorIdx < 0) cusorIdx = 0;
-                    tb.Select(cusorIdx, 0);
+                    var cursorIdx = tb.SelectionStart;
+                    if (key == (int)Keys.Left) cursorIdx--;
+                    if (key == (int)Keys.Right) cursorIdx++;
+                    if (cursorIdx < 0) cursorIdx = 0;
+                    tb.Select(cursorIdx, 0);
                     break;
                 case (int)Keys.Up:              //up
                     break;

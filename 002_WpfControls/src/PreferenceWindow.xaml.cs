@@ -35,7 +35,7 @@ namespace WpfControls
         public event EventHandler<WPFControlEventArgs> WPFControlEvent;
         private string REG_PREFERENCE_KEY = @"SOFTWARE\NORDALIO\ezPDF Editor4\Settings";
         public PreferenceGeneralItem _infoGeneralItem = new PreferenceGeneralItem();
-        private int m_nResolutionMum = 0;
+        private int m_nResolutionNum = 0;
         public PreferenceWindow()
         {
             InitializeComponent();
@@ -324,9 +324,9 @@ namespace WpfControls
                 cbdpi.IsEnabled = false;
                 devicetype = 0;
                 // System resolution always stores 96 as the DPI, replacing any custom value.
-                m_nResolutionMum = 96;
-                spindpi.Text = m_nResolutionMum.ToString();
-                SetPreference("DeviceResolution", m_nResolutionMum.ToString(), Microsoft.Win32.RegistryValueKind.DWord);
+                m_nResolutionNum = 96;
+                spindpi.Text = m_nResolutionNum.ToString();
+                SetPreference("DeviceResolution", m_nResolutionNum.ToString(), Microsoft.Win32.RegistryValueKind.DWord);
             }
             else if (rb.Content.ToString() == "사용자 지정")
             {
@@ -411,7 +411,7 @@ namespace WpfControls
             SpinEdit sp = sender as SpinEdit;
             string _dpi = sp.Text;
             // The spin limits 72..600 keep the text numeric within that range.
-            m_nResolutionMum = Convert.ToInt32(_dpi);
+            m_nResolutionNum = Convert.ToInt32(_dpi);
             SetPreference("DeviceResolution", _dpi, Microsoft.Win32.RegistryValueKind.DWord);
         }
 

@@ -38,7 +38,7 @@ namespace WpfControls
         /// </summary>
         public PageItem _pageItem = new();
         /// <summary>
-        /// Backing list for the icPains buttons; it is set as ItemsSource before the adds, so each
+        /// Backing list for the icPanes buttons; it is set as ItemsSource before the adds, so each
         /// Add shows up through the collection's change notifications.
         /// </summary>
         public System.Collections.ObjectModel.ObservableCollection<PaneItem>
@@ -56,7 +56,7 @@ namespace WpfControls
             // The order of the Add calls below is the top-to-bottom order of the pane buttons.
             // Each Name is the key that SetCheckValue and ShowPane look up and that
             // ToggleButton_Click reports.
-            icPains.ItemsSource = _paneItems;
+            icPanes.ItemsSource = _paneItems;
             // -----------------------------------------------------------------------------
             _paneItems.Add(new PaneItem
             {

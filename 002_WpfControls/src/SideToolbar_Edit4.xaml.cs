@@ -24,7 +24,7 @@ namespace WpfControls
 
 			Helpers.LoginInfo.PelnoVanLoginEvent += LoginInfoUpdated;
 
-			icPains.ItemsSource = _paneItems;
+			icPanes.ItemsSource = _paneItems;
 
             // These Name strings are the keys that ShowPane, SetCheckValue and the click event
             // rely on, so they must stay in step.

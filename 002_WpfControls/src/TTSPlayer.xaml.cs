@@ -47,7 +47,7 @@ namespace WpfControls
                 int vol = (int)AudioHelper.GetMasterVolume();
                 this.tbeVolume.Value = vol;
                 this.tbVolume.Text = vol.ToString();
-                _prevVolumn = vol;
+                _prevVolume = vol;
             }
             {
                 // Pages are 1-based. Changing the value raises tbeProgress_EditValueChanged, which
@@ -96,7 +96,7 @@ namespace WpfControls
             }
         }
 
-        int _prevVolumn = 0;
+        int _prevVolume = 0;
         bool _isFinished = false;
 
         private void _synth_SpeakProgress(object sender, SpeakProgressEventArgs e)
@@ -152,7 +152,7 @@ namespace WpfControls
             }
         }
 
-        private void btnPalyTTS_Click(object sender, RoutedEventArgs e)
+        private void btnPlayTTS_Click(object sender, RoutedEventArgs e)
         {
             SynthesizerState curState = _synth.State;
 
@@ -191,8 +191,8 @@ namespace WpfControls
             else if (btnVolume.IsChecked == false)
             {
                 AudioHelper.SetMasterVolumeMute(false);
-                AudioHelper.SetMasterVolume(_prevVolumn);
-                this.tbeVolume.Value = _prevVolumn;
+                AudioHelper.SetMasterVolume(_prevVolume);
+                this.tbeVolume.Value = _prevVolume;
             }
 
             if (btnVolume.IsChecked == true)
@@ -293,7 +293,7 @@ namespace WpfControls
             {
                 if (btnVolume.IsChecked == true)
                     btnVolume.IsChecked = false;
-                _prevVolumn = nVal;
+                _prevVolume = nVal;
             }
         }
 

@@ -116,8 +116,8 @@ namespace WpfControls.Windows
         private void CoreWebView2_DownloadStarting(object sender, CoreWebView2DownloadStartingEventArgs e)
         {
             Uri uri = new Uri(e.DownloadOperation.Uri);
-            string sQuerry = uri.Query;
-            string strFileId = sQuerry.Substring(sQuerry.IndexOf("fileId=") + 7);
+            string query = uri.Query;
+            string strFileId = query.Substring(query.IndexOf("fileId=") + 7);
             string strPath = _cloudPath + "\\" + strFileId + "\\";
             string contentDisposition = e.DownloadOperation.ContentDisposition.Trim().TrimEnd('"', ';');
             string strExt = contentDisposition.Substring(Math.Max(0, contentDisposition.Length - 4));
