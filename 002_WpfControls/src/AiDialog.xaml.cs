@@ -61,7 +61,7 @@ namespace WpfControls
                 this.ColumnDefinitions[0].Width = new GridLength(cx);
                 this.RowDefinitions[0].Height = new GridLength(cy);
             }
-            catch (ArgumentOutOfRangeException ex)
+            catch (ArgumentOutOfRangeException)
             {
             }
         }
@@ -175,7 +175,7 @@ namespace WpfControls
                 if (scrollViewer != null)
                     scrollViewer.ScrollToBottom();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 
             }
@@ -197,7 +197,6 @@ namespace WpfControls
             if (cb != null && cb.Visibility == Visibility.Visible)
             {
                 cb.Items.Clear();
-                List<string> pages = new List<string>();
                 for (int idx = 1; idx <= DocumentInfo.NumPages; idx++)
                 {
                     cb.Items.Add(idx.ToString());

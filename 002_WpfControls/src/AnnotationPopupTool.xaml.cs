@@ -101,9 +101,9 @@ namespace WpfControls
                     {
                         // "no" means no fill, so bgColor stays null and the fill button shows no
                         // colour.
-                        var opacity = param.Substring(10);
-                        if(opacity != "no")
-                            bgColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(param.Substring(10)));
+                        var fillColor = param.Substring(10);
+                        if(fillColor != "no")
+                            bgColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(fillColor));
                     }
                     else if (param.IndexOf("textColor:") == 0)
                         fontColor = new SolidColorBrush((Color)ColorConverter.ConvertFromString(param.Substring(10)));

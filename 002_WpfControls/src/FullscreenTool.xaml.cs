@@ -43,7 +43,7 @@ namespace WpfControls
         public void SetTool(int nTool)
         {
             _ToolItems.Clear();
-            FullscreenToolItem item = new FullscreenToolItem();
+            FullscreenToolItem item;
             if (nTool == 0) { item = new FullscreenToolItem { Name = "handtool", Style = (Style)this.Resources["itbHandTool"] }; }
             else { item = new FullscreenToolItem { Name = "TextSelTool", Style = (Style)this.Resources["itbTextSelTool"] }; }
             item.IsChecked = true;

@@ -159,7 +159,7 @@ namespace WpfControls
             XmlNodeList annotations = _doc.GetElementsByTagName("Annotation");           
             foreach (XmlNode node in annotations)
             {
-                string type = (node.Attributes["type"].Value);
+                string type = node.Attributes["type"].Value;
                 int annotationType = Convert.ToInt32(type);
                 string colorstr = node.Attributes["color"].Value;
                 System.Windows.Media.Color color = ConvertColor(colorstr);
@@ -457,11 +457,10 @@ namespace WpfControls
         private void TextBox_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             TextBox tb = sender as TextBox;
-            string s =tb.Text;
+            string s = tb.Text;
             string name = "Title";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
 
@@ -470,9 +469,8 @@ namespace WpfControls
             TextBox tb = sender as TextBox;
             string s = tb.Text;
             string name = "Subject";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
 
@@ -481,9 +479,8 @@ namespace WpfControls
             TextBox tb = sender as TextBox;
             string s = tb.Text;
             string name = "Author";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
 
@@ -492,9 +489,8 @@ namespace WpfControls
             TextBox tb = sender as TextBox;
             string s = tb.Text;
             string name = "Keywords";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
 
@@ -503,9 +499,8 @@ namespace WpfControls
             TextBox tb = sender as TextBox;
             string s = tb.Text;
             string name = "CreationDate";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
 
@@ -514,9 +509,8 @@ namespace WpfControls
             TextBox tb = sender as TextBox;
             string s = tb.Text;
             string name = "ModDate";
-            string t = s;
             WPFControlEventArgs args = new WPFControlEventArgs(name);
-            args.Value = t;
+            args.Value = s;
             FireWPFControlEvent(args);
         }
         #endregion

@@ -70,7 +70,6 @@ namespace WpfControls
             Double iwidth = daddatab.ActualWidth * 5;
             if (sender.GetType() == typeof(ListBox))
             {
-                ListBox lb = (ListBox)sender;
                 value = iwidth.ToString() + "/" + (lbSticker.ActualHeight + tabheader1.ActualHeight).ToString();
             }
             WPFControlEventArgs arg = new WPFControlEventArgs(msg);
@@ -111,7 +110,7 @@ namespace WpfControls
                 menuname = "Sticker\\nyang";
             else if (TabNum == 5)
                 menuname = "Sticker\\moji";
-            string stickerpath = this.stickerroot + menuname + "";
+            string stickerpath = this.stickerroot + menuname;
             if (TabNum == 0)
                 _stickerListViewModel.SetStickerList(stickerpath);
             else if (TabNum == 1)

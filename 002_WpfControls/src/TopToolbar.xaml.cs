@@ -203,7 +203,7 @@ namespace WpfControls
             {
                 this.ColumnDefinitions[0].Width = new System.Windows.GridLength(cx);
             }
-            catch (System.ArgumentOutOfRangeException ex)
+            catch (System.ArgumentOutOfRangeException)
             {
             }
         }

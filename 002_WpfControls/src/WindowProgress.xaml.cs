@@ -25,7 +25,7 @@ public partial class WindowProgress : Window
     /// </summary>
     public bool SetDataContext(ProgressContext context)
     {
-        if (this is not null && this.IsLoaded)
+        if (this.IsLoaded)
         {
             this.DataContext = context;
             return true;

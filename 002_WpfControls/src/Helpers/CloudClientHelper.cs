@@ -145,11 +145,10 @@ namespace WpfControls.Helpers
                     if (response.IsSuccessStatusCode)
                     {
                         var responseData = await response.Content.ReadAsByteArrayAsync();
-                        var data = responseData;
                         // FileMode.Create truncates an existing file; only a failed HTTP request
                         // reaches the catch, while file errors propagate.
                         using var fs = new FileStream(filePath, FileMode.Create);
-                        await fs.WriteAsync(data, 0, data.Length);
+                        await fs.WriteAsync(responseData, 0, responseData.Length);
                         result = true;
                     }
                 }

@@ -216,7 +216,7 @@ namespace WpfControls.ViewModel
                             // No fill is turned off before the colour is set, so the fill picker
                             // is visible again when the new colour arrives.
                             _annotProperties.IsNoFillColor = false;
-                            _annotProperties.FillColor = (Color)ColorConverter.ConvertFromString(prop.Substring("fillColor:".Length));
+                            _annotProperties.FillColor = (Color)ColorConverter.ConvertFromString(fillColor);
                         }
                     }
                     else if (prop.IndexOf("thickness:") == 0)

@@ -90,9 +90,8 @@ public class SealListViewModel
 
         if (!string.IsNullOrWhiteSpace(path))
         {
-            var strStampInfo = path;
             // Split always returns at least one element, so this count check always passes.
-            var infos = strStampInfo.Split('|');
+            var infos = path.Split('|');
 
             if (infos.Count() > 0)
             {

@@ -48,10 +48,9 @@ public class StickerlistViewModel
         this.MenuItems.Clear();
         StickerItem item;
 
-        var thisPath = path;
-        if (thisPath.Length > 0)
+        if (path.Length > 0)
         {
-            DirectoryInfo directoryInfo = new(thisPath);
+            DirectoryInfo directoryInfo = new(path);
             if (!directoryInfo.Exists) return;
 
             int row = 0;
@@ -63,11 +62,11 @@ public class StickerlistViewModel
                 var filename    = file.Name;
                 // The path is built from the given folder plus the file name, so a relative folder
                 // makes the absolute Uri constructor throw.
-                var imgFullPath = thisPath + "\\" + filename;
+                var imgFullPath = path + "\\" + filename;
                 item.IconUri = new Uri(imgFullPath, UriKind.Absolute);
 
                 // Lays items out five to a row: index 7 gives row 1, column 7 % 5 = 2.
-                row = (int)col / 5;
+                row = col / 5;
                 item.ItemRow = row;
                 item.ItemCol = col % 5;
                 col++;
