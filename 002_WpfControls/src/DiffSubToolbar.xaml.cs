@@ -79,10 +79,10 @@ namespace WpfControls
             if (e.Key ==Key.Return)
             {
                 var controlName = "setzoom";
-                var page = textZoom.Text;
-                page = page.TrimEnd('%');
+                var zoom = textZoom.Text;
+                zoom = zoom.TrimEnd('%');
                 WPFControlEventArgs args = new WPFControlEventArgs(controlName);
-                args.Value = page;
+                args.Value = zoom;
                 FireWPFControlEvent(args);
             }
 
@@ -115,11 +115,11 @@ namespace WpfControls
                 case 13:
                     {
                         var controlName = "setzoom";
-                        var page = textZoom.Text;
-                        page = page.TrimEnd('%');
+                        var zoom = textZoom.Text;
+                        zoom = zoom.TrimEnd('%');
 
                         WPFControlEventArgs args = new WPFControlEventArgs(controlName);
-                        args.Value = page;
+                        args.Value = zoom;
                         FireWPFControlEvent(args);
                         break;
                     }

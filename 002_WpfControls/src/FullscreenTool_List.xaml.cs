@@ -70,9 +70,9 @@ namespace WpfControls
             SubMenuItem sub = (SubMenuItem)lbMenu.SelectedItem;
             if(sub == null) return;
             string cmdid = sub.CmdId;
-            string strsize = "";
+            string value = "";
             WPFControlEventArgs args = new WPFControlEventArgs(cmdid);
-            args.Value = strsize;
+            args.Value = value;
             FireWPFControlEvent(args);
         }
 

@@ -160,9 +160,9 @@ namespace WpfControls
         {
             CancellationTokenSource cts = new CancellationTokenSource();
             var controlName = "btnCancel";
-            var resizeVal = "";
+            var value = "";
             WPFControlEventArgs args = new WPFControlEventArgs(controlName);
-            args.Value = resizeVal;
+            args.Value = value;
             FireWPFControlEvent(args);
 
             WindowProgress progressWindow = new WindowProgress();
@@ -249,9 +249,9 @@ namespace WpfControls
                 if (_ocrOptions.Type == 0)
                 {
                     controlName = "successOCR";
-                    resizeVal = targetPath;
+                    value = targetPath;
                     args = new WPFControlEventArgs(controlName);
-                    args.Value = resizeVal;
+                    args.Value = value;
                     FireWPFControlEvent(args);
                 }
                 else if(_ocrOptions.Type == 1)
@@ -285,9 +285,9 @@ namespace WpfControls
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             var controlName = "btnCancel";
-            var resizeVal = "";
+            var value = "";
             WPFControlEventArgs args = new WPFControlEventArgs(controlName);
-            args.Value = resizeVal;
+            args.Value = value;
             FireWPFControlEvent(args);
         }
 

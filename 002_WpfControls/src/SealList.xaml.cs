@@ -77,9 +77,9 @@ namespace WpfControls
             SealItem model = (SealItem)lbSeal.SelectedItem;
             if (model == null) return;
             var controlName = model.CmdId;
-            var resizeVal = "";
+            var value = "";
             WPFControlEventArgs args = new WPFControlEventArgs(controlName);
-            args.Value = resizeVal;
+            args.Value = value;
             FireWPFControlEvent(args);
         }
 

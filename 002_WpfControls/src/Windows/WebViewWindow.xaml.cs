@@ -107,7 +107,7 @@ namespace WpfControls.Windows
             {
                 if (e.IsSuccess)
                 {
-                    _ = GetAllClasses();
+                    _ = ReadLoginTokens();
                 }
             }
         }
@@ -257,7 +257,7 @@ namespace WpfControls.Windows
             _progressContext.SubMessage = strProgressInfo;
         }
 
-        private async Task GetAllClasses()
+        private async Task ReadLoginTokens()
         {
             string sToken = "";
             string sAccessToken = "";
