@@ -111,14 +111,14 @@ namespace WpfControls
 
             switch (key)
             {
-                case 0xD: // enter
+                case (int)System.Windows.Forms.Keys.Enter:
                     break;
-                case 0x25: // left
-                case 0x27: // right
+                case (int)System.Windows.Forms.Keys.Left:
+                case (int)System.Windows.Forms.Keys.Right:
                     int pos = tbCur.SelectionStart;
-                    if (key == 0x25) // left
+                    if (key == (int)System.Windows.Forms.Keys.Left)
                         pos--;
-                    if (key == 0x27) // right
+                    if (key == (int)System.Windows.Forms.Keys.Right)
                         pos++;
  
                     // Clamps only the lower end; moving right past the end relies on Select
@@ -127,7 +127,7 @@ namespace WpfControls
                         pos = 0;
                     tbCur.Select(pos, 0);
                     break;
-                case 0x26: // up
+                case (int)System.Windows.Forms.Keys.Up:
                     break;
             }
         }

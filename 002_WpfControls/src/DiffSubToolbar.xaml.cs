@@ -112,7 +112,7 @@ namespace WpfControls
         {
             switch (key)
             {
-                case 13:
+                case (int)System.Windows.Forms.Keys.Enter:
                     {
                         var controlName = "setzoom";
                         var zoom = textZoom.Text;
@@ -124,14 +124,14 @@ namespace WpfControls
                         break;
                     }
 
-                case 37:
-                case 39:
+                case (int)System.Windows.Forms.Keys.Left:
+                case (int)System.Windows.Forms.Keys.Right:
                     {
                         int start = textZoom.SelectionStart;
-                        if (key == 37)
+                        if (key == (int)System.Windows.Forms.Keys.Left)
                             --start;
 
-                        if (key == 39)
+                        if (key == (int)System.Windows.Forms.Keys.Right)
                             ++start;
 
                         if (start < 0)
@@ -140,7 +140,7 @@ namespace WpfControls
                         textZoom.Select(start, 0);
                         break;
                     }
-                case 38:
+                case (int)System.Windows.Forms.Keys.Up:
                     {
                         break;
                     }

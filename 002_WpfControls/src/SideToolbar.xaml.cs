@@ -9,7 +9,7 @@ using WpfControls.ViewModel;
 namespace WpfControls
 {
     /// <summary>
-    /// The host's pane ids, numbered as SideToolbar_Edit4.ShowPane numbers the same panes.
+    /// The host's pane ids, which ShowPane of both side toolbars takes.
     /// </summary>
     public enum PaneId
     {

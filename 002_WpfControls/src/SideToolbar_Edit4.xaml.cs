@@ -111,31 +111,31 @@ namespace WpfControls
 
 		    switch (paneId)
 		    {
-				case 365:
+				case (int)PaneId.Pages:
 					showPaneItem = _paneItems.Where(x => x.Name == "panePages").FirstOrDefault();
 						break;
-				case 367:
+				case (int)PaneId.BlackMarks:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneBookmarks").FirstOrDefault();
 						break;
-				case 368:
+				case (int)PaneId.BookMarks:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneBlackmarks").FirstOrDefault();
 						break;
-				case 369:
+				case (int)PaneId.FileAttachment:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneSearch").FirstOrDefault();
 						break;
-				case 370:
+				case (int)PaneId.FindReplace:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneContents").FirstOrDefault();
 						break;
-				case 371:
+				case (int)PaneId.Thumbnails:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneFileAttachments").FirstOrDefault();
 						break;
-				case 372:
+				case (int)PaneId.Layers:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneLayers").FirstOrDefault();
 						break;
-				case 366:
+				case (int)PaneId.OutLines:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneComments").FirstOrDefault();
 						break;
-				case 770:
+				case (int)PaneId.AI:
 					showPaneItem = _paneItems.Where(x => x.Name == "paneAI").FirstOrDefault();
 						break;
 				// An unknown id leaves the checked state of every pane unchanged.

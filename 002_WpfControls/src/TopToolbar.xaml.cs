@@ -168,27 +168,27 @@ namespace WpfControls
         {
             switch (key)
             {
-                case 13: // VK_RETURN
+                case (int)System.Windows.Forms.Keys.Enter:
                     string name = "btnSearch";
                     string val = textSearch.Text;
                     WPFControlEventArgs args = new WPFControlEventArgs(name);
                     args.Value = val;
                     FireWPFControlEvent(args);
                     break;
-                case 37: // VK_LEFT
-                case 39: // VK_RIGHT
+                case (int)System.Windows.Forms.Keys.Left:
+                case (int)System.Windows.Forms.Keys.Right:
                     int nCur = textSearch.SelectionStart;
-                    if (key == 37)
+                    if (key == (int)System.Windows.Forms.Keys.Left)
                         nCur--;
-                    if (key == 39)
+                    if (key == (int)System.Windows.Forms.Keys.Right)
                         nCur++;
                     // Only the lower bound is clamped; moving right past the end is left to
                     // TextBox.Select.
                     if (nCur < 0) nCur = 0;
                     textSearch.Select(nCur, 0);
                     break;
-                case 38: // VK_UP
-                case 40: // VK_DOWN
+                case (int)System.Windows.Forms.Keys.Up:
+                case (int)System.Windows.Forms.Keys.Down:
                     break;
 
             }

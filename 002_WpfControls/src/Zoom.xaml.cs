@@ -67,12 +67,12 @@ namespace WpfControls
         {
             switch (key)
             {
-                case 0xD: // enter
+                case (int)System.Windows.Forms.Keys.Enter:
                     FireSetZoom();
                     break;
-                case 0x25: // left
-                case 0x27: // right
-                    int pos = textZoom.SelectionStart + (key == 0x25 ? -1 : 1);
+                case (int)System.Windows.Forms.Keys.Left:
+                case (int)System.Windows.Forms.Keys.Right:
+                    int pos = textZoom.SelectionStart + (key == (int)System.Windows.Forms.Keys.Left ? -1 : 1);
                     textZoom.Select(Math.Max(pos, 0), 0);
                     break;
             }
