@@ -234,14 +234,14 @@ internal unsafe partial class Module1
     internal static unsafe bool jn(CManagedObjectProxy*self, CManagedObjectProxy*other)
     {
         // This is the negation of py, so it is true when the two targets are not equal.
-        return (byte)(!py(self, other) ? 1 : 0) != 0;
+        return !py(self, other);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool jo(CManagedObjectProxy*self)
     {
         // This is the negation of qb, so it is true when the proxy holds a target.
-        return (byte)(!qb(self) ? 1 : 0) != 0;
+        return !qb(self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -407,9 +407,7 @@ internal unsafe partial class Module1
     {
         // Frees the handle and zeroes the field. A later read then sees 0 instead of a freed
         // handle value.
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Free();
         *(int32_t*)self = 0;
     }
 
@@ -418,9 +416,7 @@ internal unsafe partial class Module1
     {
         // Converts the stored 32-bit value back into a GCHandle. The field must hold a live handle
         // from GCHandle.Alloc; a freed or zeroed field is not valid here.
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        GCHandle gCHandle = (GCHandle)value;
-        return gCHandle.Target;
+        return GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Target;
     }
 
     internal static unsafe void kp(WPFControlEventBridge*self, std.WPFControlEventCallbackPtr*eventHandler)
@@ -1088,7 +1084,7 @@ internal unsafe partial class Module1
 
     internal static unsafe char* pa(CMergeListThumbnailProxy*self)
     {
-        ((System.Windows.Window)(WpfControls.MergeListThumbnailView)kn((msclr.gcroot_auto*)self)).ShowDialog();
+        ((WpfControls.MergeListThumbnailView)kn((msclr.gcroot_auto*)self)).ShowDialog();
         // ShowDialog blocks until the window closes, so the selection read here is the final one.
         // The caller frees the returned buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(((WpfControls.MergeListThumbnailView)kn((msclr.gcroot_auto*)self)).selecttemplate);
@@ -1216,7 +1212,7 @@ internal unsafe partial class Module1
     {
         ((WpfControls.RegisterLicenseWindow)kn((msclr.gcroot_auto*)self)).WindowTitle = new string(strTitle);
         ((WpfControls.RegisterLicenseWindow)kn((msclr.gcroot_auto*)self)).Msg = new string(strMsg);
-        ((System.Windows.Window)(WpfControls.RegisterLicenseWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
+        ((WpfControls.RegisterLicenseWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
         // Title and message must be set before ShowDialog, because the window is shown modally
         // with them. The input is read after it closes, and the caller frees the returned buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(((WpfControls.RegisterLicenseWindow)kn((msclr.gcroot_auto*)self)).LicenseInput);
@@ -1269,10 +1265,8 @@ internal unsafe partial class Module1
     {
         // The handle is stored as a 32-bit value in the first field of every proxy, which assumes
         // a 32-bit process.
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        object target = kn((msclr.gcroot_auto*)source);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Target = target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self));
+        handle.Target = kn((msclr.gcroot_auto*)source);
         return self;
     }
 
@@ -1300,7 +1294,7 @@ internal unsafe partial class Module1
     internal static unsafe bool qb(CManagedObjectProxy*self)
     {
         // True when the handle target is null, including a default-built proxy from qc.
-        return (byte)(kn((msclr.gcroot_auto*)self) == null ? 1 : 0) != 0;
+        return kn((msclr.gcroot_auto*)self) == null;
     }
 
     [DebuggerStepThrough]
@@ -1319,10 +1313,7 @@ internal unsafe partial class Module1
     {
         // Copy construction allocates a fresh handle pointing at the same object. Each proxy then
         // frees only its own handle, so two proxies never free one handle twice.
-        IntPtr value = new IntPtr(*(int32_t*)source);
-        IntPtr ptr;
-        GCHandle gCHandle = (GCHandle)value;
-        ptr = (IntPtr)GCHandle.Alloc(gCHandle.Target);
+        IntPtr ptr = (IntPtr)GCHandle.Alloc(GCHandle.FromIntPtr(new IntPtr(*(int32_t*)source)).Target);
         *(int32_t*)self = (int32_t)ptr;
         return self;
     }
@@ -1413,7 +1404,7 @@ internal unsafe partial class Module1
     internal static unsafe char* qo(CSerialWindowProxy*self, char*serial)
     {
         ((WpfControls.SerialWindow)kn((msclr.gcroot_auto*)self)).serialInput = new string(serial);
-        ((System.Windows.Window)(WpfControls.SerialWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
+        ((WpfControls.SerialWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
         // The serial is written into the window before showing, so the dialog starts with it. The
         // possibly edited value is returned after the dialog closes, and the caller frees the
         // buffer.
@@ -1452,7 +1443,7 @@ internal unsafe partial class Module1
         // over between calls.
         WpfControls.Windows.WebViewWindow webViewWindow = new WpfControls.Windows.WebViewWindow();
         webViewWindow.SetSourceUri(new string(uri));
-        ((System.Windows.Window)webViewWindow).ShowDialog();
+        webViewWindow.ShowDialog();
         // The result is read after the modal dialog closes. The caller frees the returned buffer,
         // and a null result gives null.
         IntPtr ptr = Marshal.StringToHGlobalAuto(webViewWindow._result);
@@ -1462,7 +1453,7 @@ internal unsafe partial class Module1
     internal static unsafe char* qt(CSideToolbarProxy*self)
     {
         WpfControls.SetPasswordWindow setPasswordWindow = new WpfControls.SetPasswordWindow();
-        ((System.Windows.Window)setPasswordWindow).ShowDialog();
+        setPasswordWindow.ShowDialog();
         // The result is read after the dialog closes, and the caller frees the buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(setPasswordWindow._result);
         return (char*)ptr.ToPointer();
@@ -1471,7 +1462,7 @@ internal unsafe partial class Module1
     internal static unsafe char* qu(CSideToolbarProxy*self, char*filename)
     {
         WpfControls.DecryptPDFWindow decryptPDFWindow = new WpfControls.DecryptPDFWindow(new string(filename));
-        ((System.Windows.Window)decryptPDFWindow).ShowDialog();
+        decryptPDFWindow.ShowDialog();
         // The password is read after the dialog closes, and the caller frees the buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(decryptPDFWindow._password);
         return (char*)ptr.ToPointer();
@@ -1561,7 +1552,7 @@ internal unsafe partial class Module1
     {
         WpfControls.Windows.WebViewWindow webViewWindow = new WpfControls.Windows.WebViewWindow();
         webViewWindow.SetSourceUri(new string(uri));
-        ((System.Windows.Window)webViewWindow).ShowDialog();
+        webViewWindow.ShowDialog();
         // This is the same modal pattern as qs. The caller frees the returned buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(webViewWindow._result);
         return (char*)ptr.ToPointer();
@@ -1570,7 +1561,7 @@ internal unsafe partial class Module1
     internal static unsafe char* rk(CSideToolbar_Edit4Proxy*self)
     {
         WpfControls.SetPasswordWindow setPasswordWindow = new WpfControls.SetPasswordWindow();
-        ((System.Windows.Window)setPasswordWindow).ShowDialog();
+        setPasswordWindow.ShowDialog();
         // The caller frees the returned buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(setPasswordWindow._result);
         return (char*)ptr.ToPointer();
@@ -1579,7 +1570,7 @@ internal unsafe partial class Module1
     internal static unsafe char* rl(CSideToolbar_Edit4Proxy*self, char*filename)
     {
         WpfControls.DecryptPDFWindow decryptPDFWindow = new WpfControls.DecryptPDFWindow(new string(filename));
-        ((System.Windows.Window)decryptPDFWindow).ShowDialog();
+        decryptPDFWindow.ShowDialog();
         // The caller frees the returned buffer.
         IntPtr ptr = Marshal.StringToHGlobalAuto(decryptPDFWindow._password);
         return (char*)ptr.ToPointer();
@@ -1943,7 +1934,7 @@ internal unsafe partial class Module1
 
     internal static unsafe char* uy(CWatermarkwindowProxy*self)
     {
-        ((System.Windows.Window)(WpfControls.WatermarkWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
+        ((WpfControls.WatermarkWindow)kn((msclr.gcroot_auto*)self)).ShowDialog();
         // Always returns null, so callers get no text back from this dialog.
         return null;
     }
@@ -2146,22 +2137,17 @@ internal unsafe partial class Module1
     {
         // Starts with no modifiers, so when no key is held the result is 0.
         Interop.ModifierKeys modifierKeys = 0;
-        Interop.ModifierKeys result;
         // The high bit (0x8000) of GetKeyState means the key is down. The three checks OR
         // together, so Shift+Ctrl yields both flags.
-        if ((ushort)(GetKeyState(16) & 32768) == 0)
+        if ((GetKeyState(16) & 32768) != 0)
         {
-            result = modifierKeys;
-        } else
-        {
-            result = Interop.ModifierKeys.Shift;
+            modifierKeys |= Interop.ModifierKeys.Shift;
         }
-        modifierKeys = result;
-        if ((ushort)(GetKeyState(17) & 32768) != 0)
+        if ((GetKeyState(17) & 32768) != 0)
         {
             modifierKeys |= Interop.ModifierKeys.Control;
         }
-        if ((ushort)(GetKeyState(18) & 32768) != 0)
+        if ((GetKeyState(18) & 32768) != 0)
         {
             modifierKeys |= Interop.ModifierKeys.Alt;
         }
@@ -2245,31 +2231,15 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool wl()
     {
-        int num;
         // A value of uint.MaxValue means no DllMain reason is recorded, so the caller is not
         // inside DllMain and may proceed.
         if (__native_dllmain_reason == uint.MaxValue)
         {
-            num = 0;
-        } else
-        {
-            num = 1;
-        }
-        if ((byte)num == 0)
-        {
             return true;
         }
-        int num2;
         // Reason 1 (process attach) and reason 0 (process detach) return false. Any other recorded
         // reason returns true.
-        if ((byte)((__native_dllmain_reason == 1u) ? 1 : 0) == 0 && (byte)((__native_dllmain_reason == 0u) ? 1 : 0) == 0)
-        {
-            num2 = 1;
-        } else
-        {
-            num2 = 0;
-        }
-        return (byte)num2 != 0;
+        return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
     }
 
     internal static void wm(Exception innerException, Exception nestedException)
@@ -2312,17 +2282,9 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool wv()
     {
-        int num;
         // Initialization is needed when the first stage has not run, or when the second stage has
         // not run and native startup state is still at its default.
-        if ((wt() && !iw) || (wu() && !iy && (int)__native_startup_state == 0))
-        {
-            num = 1;
-        } else
-        {
-            num = 0;
-        }
-        return (byte)num != 0;
+        return (wt() && !iw) || (wu() && !iy && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2422,7 +2384,7 @@ internal unsafe partial class Module1
             // also runs xo.
             bool flag = Interlocked.Decrement(ref iz) == 0;
             xm();
-            if ((byte)(flag ? 1 : 0) != 0)
+            if (flag)
             {
                 xo();
             }
@@ -2438,7 +2400,7 @@ internal unsafe partial class Module1
         {
             // This is the same counter rule as in xp. It undoes the increment from xt when loading
             // fails.
-            if ((byte)((Interlocked.Decrement(ref iz) == 0) ? 1 : 0) != 0)
+            if (Interlocked.Decrement(ref iz) == 0)
             {
                 xm();
                 xo();
@@ -2527,9 +2489,7 @@ internal unsafe partial class Module1
     [SecurityCritical]
     internal static unsafe void xv(msclr.gcroot_auto*self)
     {
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Free();
+        GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Free();
         *(int32_t*)self = 0;
     }
 
@@ -2537,18 +2497,15 @@ internal unsafe partial class Module1
     [SecurityCritical]
     internal static unsafe msclr.gcroot_auto*xw(msclr.gcroot_auto*self, string target)
     {
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        GCHandle gCHandle = (GCHandle)value;
-        gCHandle.Target = target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self));
+        handle.Target = target;
         return self;
     }
 
     [SecuritySafeCritical]
     internal static unsafe string xx(msclr.gcroot_auto*self)
     {
-        IntPtr value = new IntPtr(*(int32_t*)self);
-        GCHandle gCHandle = (GCHandle)value;
-        return (string)gCHandle.Target;
+        return (string)GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Target;
     }
 
     [SecurityCritical]
@@ -2558,8 +2515,7 @@ internal unsafe partial class Module1
         // A null jj means no lock object has been created yet, and null is returned.
         if (jj != null)
         {
-            IntPtr value = new IntPtr(jj);
-            return (ValueType)GCHandle.FromIntPtr(value);
+            return GCHandle.FromIntPtr(new IntPtr(jj));
         }
         return null;
     }
@@ -2578,15 +2534,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool yd()
     {
-        int num;
-        if (yb() == null)
-        {
-            num = 0;
-        } else
-        {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return yb() != null;
     }
 
     [SecurityCritical]
@@ -2777,11 +2725,10 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int32_t _initatexit_m()
     {
-        bool flag = true;
         int32_t result = 0;
         // yk bumps the lock reference count and reports whether the lock object exists. The list
         // is created only when it does.
-        if (yk() == flag)
+        if (yk())
         {
             // Allocates 128 bytes, which is 32 four-byte slots. This matches the initial size
             // stored below.
@@ -2800,10 +2747,9 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe int32_t _initatexit_app_domain()
     {
-        bool flag = true;
         // This is the app-domain counterpart of _initatexit_m: the same 32-slot, 128-byte start in
         // separate fields.
-        if (yk() == flag)
+        if (yk())
         {
             IntPtr hglobal = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
