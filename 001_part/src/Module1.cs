@@ -17,7 +17,7 @@ using uint32_t = System.UInt32;
 internal unsafe partial class Module1
 {
     [FixedAddressValueType]
-    internal static int32_t ib;
+    internal static int32_t DomainUninitialized;
 
     [FixedAddressValueType]
     internal static ModuleSupport.Progress.State ie;
@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     internal static ModuleSupport.Progress.State ik;
 
     [FixedAddressValueType]
-    internal static int32_t im;
+    internal static int32_t DomainInitialized;
 
     [FixedAddressValueType]
     internal static ModuleSupport.Progress.State iq;
@@ -47,10 +47,10 @@ internal unsafe partial class Module1
     internal static delegate*<void>* __onexitend_app_domain;
 
     [FixedAddressValueType]
-    internal static void* jj;
+    internal static void* AtExitLockHandle;
 
     [FixedAddressValueType]
-    internal static int32_t jk;
+    internal static int32_t AtExitLockRefCount;
 
     [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -1355,7 +1355,7 @@ internal unsafe partial class Module1
         ((WpfControls.SealList)kn((msclr.gcroot_auto*)self)).SetSealList(new string(path));
     }
 
-    internal static unsafe string qj(ATL.CStringT*_from_obj)
+    internal static unsafe string MarshalCStringToString(ATL.CStringT*_from_obj)
     {
         // The length is read as unsigned, so a negative count becomes a large value. It is
         // rejected below instead of reaching the string constructor.
@@ -1638,13 +1638,13 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static unsafe void ti()
+    internal static unsafe void RegisterModuleExit()
     {
-        // Registers tj to run at module exit through the managed exit list.
-        _atexit_m((delegate*<void>)(&tj));
+        // Registers ModuleExit to run at module exit through the managed exit list.
+        _atexit_m((delegate*<void>)(&ModuleExit));
     }
 
-    internal static unsafe void tk(msclr.interop.details.marshal_context_ptr* self)
+    internal static unsafe void DestructMarshalContext(msclr.interop.details.marshal_context_ptr* self)
     {
         // The context pointer is stored in the first 32-bit field and passed to ze.
         ze((void*)*(int32_t*)self);
@@ -2229,7 +2229,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool wl()
+    internal static bool IsSafeForManagedCode()
     {
         // A value of uint.MaxValue means no DllMain reason is recorded, so the caller is not
         // inside DllMain and may proceed.
@@ -2242,28 +2242,28 @@ internal unsafe partial class Module1
         return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
     }
 
-    internal static void wm(Exception innerException, Exception nestedException)
+    internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
         throw new ModuleSupport.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
-    internal static void wn(string errorMessage)
+    internal static void ThrowModuleLoadException(string errorMessage)
     {
         throw new ModuleSupport.ModuleLoadException(errorMessage);
     }
 
-    internal static void wn(string errorMessage, Exception innerException)
+    internal static void ThrowModuleLoadException(string errorMessage, Exception innerException)
     {
         throw new ModuleSupport.ModuleLoadException(errorMessage, innerException);
     }
 
-    internal static void wo(EventHandler handler)
+    internal static void RegisterModuleUninitializer(EventHandler handler)
     {
         ModuleSupport.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [SecuritySafeCritical]
-    internal static unsafe Guid wp(_GUID*guid)
+    internal static unsafe Guid FromGUID(_GUID*guid)
     {
         // Reads the native GUID layout: a 4-byte field, two 2-byte fields, then 8 single bytes at
         // offsets 8 to 15.
@@ -2272,7 +2272,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe int32_t ws(void*cookie)
+    internal static unsafe int32_t DoNothing(void*cookie)
     {
         GC.KeepAlive(int.MaxValue);
         return 0;
@@ -2280,27 +2280,27 @@ internal unsafe partial class Module1
 
     [SecuritySafeCritical]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool wv()
+    internal static bool NeedsInitialization()
     {
         // Initialization is needed when the first stage has not run, or when the second stage has
         // not run and native startup state is still at its default.
-        return (wt() && !iw) || (wu() && !iy && __native_startup_state == __enative_startup_state.__uninitialized);
+        return (HasPerProcess() && !PerProcessInitialized) || (HasNative() && !NativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ww()
+    internal static bool NeedsUninitialization()
     {
-        return ix;
+        return DefaultDomainEntered;
     }
 
     internal static void wy()
     {
-        im = 0;
+        DomainInitialized = 0;
     }
 
     internal static void wz()
     {
-        ib = 0;
+        DomainUninitialized = 0;
     }
 
     internal static void xa()
@@ -2329,64 +2329,65 @@ internal unsafe partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe void xg(ModuleSupport.LanguageSupport*self)
+    internal static unsafe void InitializeDefaultAppDomain(ModuleSupport.LanguageSupport*self)
     {
-        // Sets the failure message before starting, so an exception inside wx is reported with it.
-        xw((msclr.gcroot_auto*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        wx();
+        // Sets the failure message before starting, so an exception inside InitializeDefaultDomain
+        // is reported with it.
+        SetStringRoot((msclr.gcroot_auto*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void xk(ModuleSupport.LanguageSupport*self)
+    internal static unsafe void InitializeUninitializer(ModuleSupport.LanguageSupport*self)
     {
         // Sets the message before registering the unload handler, so an exception during
         // registration is reported with it.
-        xw((msclr.gcroot_auto*)self, "The C++ module failed to load during registration for the unload events.\n");
-        wo(xp);
+        SetStringRoot((msclr.gcroot_auto*)self, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(DomainUnload);
     }
 
     [SecurityCritical]
-    internal static void xm()
+    internal static void UninitializeAppDomain()
     {
         _app_exit_callback();
     }
 
     [SecurityCritical]
-    internal static unsafe int32_t xn(void*cookie)
+    internal static unsafe int32_t DoUninitialize(void*cookie)
     {
         // Runs the registered exit callbacks first, then clears the flags so the module can be
         // initialized again.
         _exit_callback();
-        iw = false;
-        // _cexit and the state reset run only if jc is set, and jc is cleared afterwards so they
-        // never run twice.
-        if (jc)
+        PerProcessInitialized = false;
+        // _cexit and the state reset run only if NativeInitializedByModule is set, and
+        // NativeInitializedByModule is cleared afterwards so they never run twice.
+        if (NativeInitializedByModule)
         {
             _cexit();
             __native_startup_state = default(__enative_startup_state);
-            jc = false;
+            NativeInitializedByModule = false;
         }
-        iy = false;
+        NativeInitialized = false;
         return 0;
     }
 
     [PrePrepareMethod]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
-    internal static void xp(object source, EventArgs arguments)
+    internal static void DomainUnload(object source, EventArgs arguments)
     {
-        // im must be set and ib is swapped to 1 atomically, so this handler runs its body at most
-        // once even if several unload events fire.
-        if (im != 0 && Interlocked.Exchange(ref ib, 1) == 0)
+        // DomainInitialized must be set and DomainUninitialized is swapped to 1 atomically, so this
+        // handler runs its body at most once even if several unload events fire.
+        if (DomainInitialized != 0 && Interlocked.Exchange(ref DomainUninitialized, 1) == 0)
         {
-            // The counter is decremented before xm runs. Only the caller that brings it to zero
-            // also runs xo.
-            bool flag = Interlocked.Decrement(ref iz) == 0;
-            xm();
-            if (flag)
+            // The counter is decremented before UninitializeAppDomain runs. Only the caller that
+            // brings it to zero also runs UninitializeDefaultDomain.
+            bool lastDomain = Interlocked.Decrement(ref DomainCount) == 0;
+            UninitializeAppDomain();
+            if (lastDomain)
             {
-                xo();
+                UninitializeDefaultDomain();
             }
         }
     }
@@ -2394,91 +2395,91 @@ internal unsafe partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void xq(ModuleSupport.LanguageSupport*self, Exception innerException)
+    internal static unsafe void Cleanup(ModuleSupport.LanguageSupport*self, Exception innerException)
     {
         try
         {
-            // This is the same counter rule as in xp. It undoes the increment from xt when loading
-            // fails.
-            if (Interlocked.Decrement(ref iz) == 0)
+            // This is the same counter rule as in DomainUnload. It undoes the increment from
+            // InitializeLanguageSupport when loading fails.
+            if (Interlocked.Decrement(ref DomainCount) == 0)
             {
-                xm();
-                xo();
+                UninitializeAppDomain();
+                UninitializeDefaultDomain();
             } else
             {
-                xm();
+                UninitializeAppDomain();
             }
         } catch (Exception ex)
         {
             // A failure during cleanup is rethrown wrapped together with the original load
             // failure, so neither exception is lost.
-            wm(innerException, ex);
+            ThrowNestedModuleLoadException(innerException, ex);
         } catch
         {
-            wm(innerException, null);
+            ThrowNestedModuleLoadException(innerException, null);
         }
     }
 
     [SecurityCritical]
-    internal static unsafe ModuleSupport.LanguageSupport* xr(ModuleSupport.LanguageSupport*self)
+    internal static unsafe ModuleSupport.LanguageSupport* ConstructLanguageSupport(ModuleSupport.LanguageSupport*self)
     {
-        xu((msclr.gcroot_auto*)self);
+        ConstructStringRoot((msclr.gcroot_auto*)self);
         return self;
     }
 
     [SecurityCritical]
-    internal static unsafe void xs(ModuleSupport.LanguageSupport*self)
+    internal static unsafe void DestructLanguageSupport(ModuleSupport.LanguageSupport*self)
     {
-        xv((msclr.gcroot_auto*)self);
+        DestructStringRoot((msclr.gcroot_auto*)self);
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static unsafe void xt(ModuleSupport.LanguageSupport*self)
+    internal static unsafe void InitializeLanguageSupport(ModuleSupport.LanguageSupport*self)
     {
-        bool flag = false;
+        bool counted = false;
         // The increment sits in a finally inside a constrained region so it cannot be interrupted
-        // partway. The flag then records exactly whether it happened.
+        // partway. counted then records exactly whether it happened.
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             // The message is set before each stage, so a failure reports the last stage reached.
-            xw((msclr.gcroot_auto*)self, "The C++ module failed to load.\n");
+            SetStringRoot((msclr.gcroot_auto*)self, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
             }
             finally
             {
-                Interlocked.Increment(ref iz);
-                flag = true;
+                Interlocked.Increment(ref DomainCount);
+                counted = true;
             }
-            xl(self);
+            RunLoadStages(self);
         } catch (Exception ex)
         {
             // The counter is undone only if it was actually incremented. An early failure skips
-            // xq.
-            if (flag)
+            // Cleanup.
+            if (counted)
             {
-                xq(self, ex);
+                Cleanup(self, ex);
             }
             // The message stored in the handle names the stage that failed and becomes the load
             // exception text.
-            wn(xx((msclr.gcroot_auto*)self), ex);
+            ThrowModuleLoadException(GetStringRoot((msclr.gcroot_auto*)self), ex);
         } catch
         {
-            if (flag)
+            if (counted)
             {
-                xq(self, null);
+                Cleanup(self, null);
             }
-            wn(xx((msclr.gcroot_auto*)self), (Exception)null);
+            ThrowModuleLoadException(GetStringRoot((msclr.gcroot_auto*)self), null);
         }
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe msclr.gcroot_auto*xu(msclr.gcroot_auto*self)
+    internal static unsafe msclr.gcroot_auto*ConstructStringRoot(msclr.gcroot_auto*self)
     {
         IntPtr ptr = (IntPtr)GCHandle.Alloc(null);
         *(int32_t*)self = (int32_t)ptr;
@@ -2487,7 +2488,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void xv(msclr.gcroot_auto*self)
+    internal static unsafe void DestructStringRoot(msclr.gcroot_auto*self)
     {
         GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Free();
         *(int32_t*)self = 0;
@@ -2495,7 +2496,7 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe msclr.gcroot_auto*xw(msclr.gcroot_auto*self, string target)
+    internal static unsafe msclr.gcroot_auto*SetStringRoot(msclr.gcroot_auto*self, string target)
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self));
         handle.Target = target;
@@ -2503,91 +2504,92 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe string xx(msclr.gcroot_auto*self)
+    internal static unsafe string GetStringRoot(msclr.gcroot_auto*self)
     {
         return (string)GCHandle.FromIntPtr(new IntPtr(*(int32_t*)self)).Target;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe ValueType xy()
+    internal static unsafe ValueType AtExitLockGetHandle()
     {
-        // A null jj means no lock object has been created yet, and null is returned.
-        if (jj != null)
+        // A null AtExitLockHandle means no lock object has been created yet, and null is returned.
+        if (AtExitLockHandle != null)
         {
-            return GCHandle.FromIntPtr(new IntPtr(jj));
+            return GCHandle.FromIntPtr(new IntPtr(AtExitLockHandle));
         }
         return null;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static unsafe void xz(object value)
+    internal static unsafe void AtExitLockConstruct(object value)
     {
-        // The old handle value is cleared before the new one is stored through ya.
-        jj = null;
-        ya(value);
+        // The old handle value is cleared before the new one is stored through AtExitLockSet.
+        AtExitLockHandle = null;
+        AtExitLockSet(value);
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yd()
+    internal static bool AtExitLockIsInitialized()
     {
-        return yb() != null;
+        return AtExitLockGet() != null;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void ye()
+    internal static void AtExitLockAddRef()
     {
         // The first user creates the lock object and resets the count. Every call then adds one
         // reference.
-        if (!yd())
+        if (!AtExitLockIsInitialized())
         {
-            xz(new object());
-            jk = 0;
+            AtExitLockConstruct(new object());
+            AtExitLockRefCount = 0;
         }
-        jk = jk + 1;
+        AtExitLockRefCount = AtExitLockRefCount + 1;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void yf()
+    internal static void AtExitLockRemoveRef()
     {
-        // The last release, when the count reaches zero, tears the lock object down through yc.
-        jk = jk - 1;
-        if (jk == 0)
+        // The last release, when the count reaches zero, tears the lock object down through
+        // AtExitLockDestruct.
+        AtExitLockRefCount = AtExitLockRefCount - 1;
+        if (AtExitLockRefCount == 0)
         {
-            yc();
+            AtExitLockDestruct();
         }
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void yg()
+    internal static void AtExitLockEnter()
     {
-        Monitor.Enter(yb());
+        Monitor.Enter(AtExitLockGet());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void yh()
+    internal static void AtExitLockExit()
     {
-        Monitor.Exit(yb());
+        Monitor.Exit(AtExitLockGet());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yi()
+    internal static bool __global_lock()
     {
         bool result = false;
-        // The lock is taken only if the lock object exists. The result tells the caller whether yh
-        // must be called later.
-        if (yd())
+        // The lock is taken only if the lock object exists. The result tells the caller whether
+        // AtExitLockExit must be called later.
+        if (AtExitLockIsInitialized())
         {
-            yg();
+            AtExitLockEnter();
             result = true;
         }
         return result;
@@ -2596,13 +2598,13 @@ internal unsafe partial class Module1
     [SecurityCritical]
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yj()
+    internal static bool __global_unlock()
     {
         bool result = false;
-        // The lock is released only when the lock object exists, mirroring yi.
-        if (yd())
+        // The lock is released only when the lock object exists, mirroring __global_lock.
+        if (AtExitLockIsInitialized())
         {
-            yh();
+            AtExitLockExit();
             result = true;
         }
         return result;
@@ -2611,18 +2613,19 @@ internal unsafe partial class Module1
     [SecurityCritical]
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool yk()
+    internal static bool __alloc_global_lock()
     {
-        // Adds a reference first, so the object exists by the time yd is checked.
-        ye();
-        return yd();
+        // Adds a reference first, so the object exists by the time AtExitLockIsInitialized is
+        // checked.
+        AtExitLockAddRef();
+        return AtExitLockIsInitialized();
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void yl()
+    internal static void __dealloc_global_lock()
     {
-        yf();
+        AtExitLockRemoveRef();
     }
 
     [SecurityCritical]
@@ -2635,9 +2638,9 @@ internal unsafe partial class Module1
         {
             return -1;
         }
-        // Registration needs the lock object. If yi returns false, no lock exists and the function
-        // is not recorded.
-        if (yi())
+        // Registration needs the lock object. If __global_lock returns false, no lock exists and
+        // the function is not recorded.
+        if (__global_lock())
         {
             try
             {
@@ -2710,8 +2713,8 @@ internal unsafe partial class Module1
             } finally
             {
                 // Releases the lock in every path, including out-of-memory. This only runs after
-                // yi actually acquired it.
-                yj();
+                // __global_lock actually acquired it.
+                __global_unlock();
             }
             if (registered != null)
             {
@@ -2726,18 +2729,18 @@ internal unsafe partial class Module1
     internal static unsafe int32_t _initatexit_m()
     {
         int32_t result = 0;
-        // yk bumps the lock reference count and reports whether the lock object exists. The list
-        // is created only when it does.
-        if (yk())
+        // __alloc_global_lock bumps the lock reference count and reports whether the lock object
+        // exists. The list is created only when it does.
+        if (__alloc_global_lock())
         {
             // Allocates 128 bytes, which is 32 four-byte slots. This matches the initial size
             // stored below.
             IntPtr hglobal = Marshal.AllocHGlobal(128);
             // Stored encoded, like every later update in _atexit_helper. Begin and end start
             // equal, meaning the list is empty.
-            jh = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
-            ji = jh;
-            jg = 32u;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -2749,7 +2752,7 @@ internal unsafe partial class Module1
     {
         // This is the app-domain counterpart of _initatexit_m: the same 32-slot, 128-byte start in
         // separate fields.
-        if (yk())
+        if (__alloc_global_lock())
         {
             IntPtr hglobal = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
@@ -2762,17 +2765,17 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal unsafe static ModuleHandle ym()
+    internal unsafe static ModuleHandle ThisModuleHandle()
     {
         return typeof(ModuleSupport.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static delegate*<void*> yn(delegate*<void*> methodToken)
+    internal unsafe static delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
     {
         // Resolves a metadata method token of this module to a callable native address.
-        IntPtr functionPointer = ym().ResolveMethodHandle((int32_t)methodToken).GetFunctionPointer();
+        IntPtr functionPointer = ThisModuleHandle().ResolveMethodHandle((int32_t)methodToken).GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
     }
 }

@@ -12,32 +12,32 @@ internal unsafe partial class Module1
 {
     /// <summary>The per-process stage has run.</summary>
     [FixedAddressValueType]
-    internal static bool iw;
+    internal static bool PerProcessInitialized;
 
     /// <summary>The default domain was initialized, so it needs uninitializing.</summary>
     [FixedAddressValueType]
-    internal static bool ix;
+    internal static bool DefaultDomainEntered;
 
     /// <summary>The native stage has run.</summary>
     [FixedAddressValueType]
-    internal static bool iy;
+    internal static bool NativeInitialized;
 
     /// <summary>How many domains have loaded the module.</summary>
     [FixedAddressValueType]
-    internal static int32_t iz;
+    internal static int32_t DomainCount;
 
     /// <summary>The native stage was run by this module, which must also run _cexit.</summary>
     [FixedAddressValueType]
-    internal static bool jc;
+    internal static bool NativeInitializedByModule;
 
     [FixedAddressValueType]
-    internal static uint32_t jg;
+    internal static uint32_t __exit_list_size;
 
     [FixedAddressValueType]
-    internal static delegate*<void>* jh;
+    internal static delegate*<void>* __onexitbegin_m;
 
     [FixedAddressValueType]
-    internal static delegate*<void>* ji;
+    internal static delegate*<void>* __onexitend_m;
 
     [FixedAddressValueType]
     internal static uint32_t __native_dllmain_reason = uint.MaxValue;
@@ -45,85 +45,85 @@ internal unsafe partial class Module1
     [FixedAddressValueType]
     internal static __enative_startup_state __native_startup_state;
 
-    /// <summary>The module has per-process initializers (ti).</summary>
-    internal static bool wt()
+    /// <summary>The module has per-process initializers (RegisterModuleExit).</summary>
+    internal static bool HasPerProcess()
     {
         return true;
     }
 
     /// <summary>The module has a native stage.</summary>
-    internal static bool wu()
+    internal static bool HasNative()
     {
         return true;
     }
 
     /// <summary>Initializes the default domain: the native stage, then the per-process one.</summary>
-    internal static void wx()
+    internal static void InitializeDefaultDomain()
     {
-        if (!wv())
+        if (!NeedsInitialization())
             return;
-        ix = true;
-        if (wu() && !iy && __native_startup_state == __enative_startup_state.__uninitialized)
+        DefaultDomainEntered = true;
+        if (HasNative() && !NativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized)
         {
             __native_startup_state = __enative_startup_state.__initializing;
             __native_startup_state = __enative_startup_state.__initialized;
-            iy = true;
-            jc = true;
+            NativeInitialized = true;
+            NativeInitializedByModule = true;
         }
-        if (wt() && !iw)
+        if (HasPerProcess() && !PerProcessInitialized)
         {
             _initatexit_m();
-            ti();
-            iw = true;
+            RegisterModuleExit();
+            PerProcessInitialized = true;
         }
     }
 
     /// <summary>Runs the load stages in order; the message names the stage that fails.</summary>
-    internal static void xl(ModuleSupport.LanguageSupport* self)
+    internal static void RunLoadStages(ModuleSupport.LanguageSupport* self)
     {
-        xg(self);
-        xw((msclr.gcroot_auto*)self, "The C++ module failed to load during appdomain initialization.\n");
+        InitializeDefaultAppDomain(self);
+        SetStringRoot((msclr.gcroot_auto*)self, "The C++ module failed to load during appdomain initialization.\n");
         _initatexit_app_domain();
-        xk(self);
-        im = 1;
+        InitializeUninitializer(self);
+        DomainInitialized = 1;
     }
 
     /// <summary>Uninitializes the default domain once the last domain has unloaded.</summary>
-    internal static void xo()
+    internal static void UninitializeDefaultDomain()
     {
-        if (ww())
+        if (NeedsUninitialization())
         {
-            xn(null);
-            ix = false;
+            DoUninitialize(null);
+            DefaultDomainEntered = false;
         }
     }
 
-    internal static void ya(object value)
+    internal static void AtExitLockSet(object value)
     {
-        jj = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+        AtExitLockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static object yb()
+    internal static object AtExitLockGet()
     {
-        if (jj == null)
+        if (AtExitLockHandle == null)
             return null;
-        return GCHandle.FromIntPtr(new IntPtr(jj)).Target;
+        return GCHandle.FromIntPtr(new IntPtr(AtExitLockHandle)).Target;
     }
 
-    internal static void yc()
+    internal static void AtExitLockDestruct()
     {
-        if (jj != null)
+        if (AtExitLockHandle != null)
         {
-            GCHandle.FromIntPtr(new IntPtr(jj)).Free();
-            jj = null;
+            GCHandle.FromIntPtr(new IntPtr(AtExitLockHandle)).Free();
+            AtExitLockHandle = null;
         }
     }
 
     internal static int32_t _atexit_m(delegate*<void> func)
     {
-        fixed (uint32_t* size = &jg)
-        fixed (delegate*<void>** end = &ji)
-        fixed (delegate*<void>** begin = &jh)
+        fixed (uint32_t* size = &__exit_list_size)
+        fixed (delegate*<void>** end = &__onexitend_m)
+        fixed (delegate*<void>** begin = &__onexitbegin_m)
         {
             return _atexit_helper(func, size, end, begin);
         }
@@ -131,8 +131,8 @@ internal unsafe partial class Module1
 
     internal static void _exit_callback()
     {
-        fixed (delegate*<void>** end = &ji)
-        fixed (delegate*<void>** begin = &jh)
+        fixed (delegate*<void>** end = &__onexitend_m)
+        fixed (delegate*<void>** begin = &__onexitbegin_m)
         {
             _run_exit_list(begin, end);
         }
@@ -165,11 +165,14 @@ internal unsafe partial class Module1
         Marshal.FreeHGlobal(new IntPtr(begin));
         *__ponexitbegin = null;
         *__ponexitend = null;
-        yl();
+        __dealloc_global_lock();
     }
 
-    /// <summary>The exit function that ti registers; the module keeps no static for it to destroy.</summary>
-    internal static void tj()
+    /// <summary>
+    /// The exit function that RegisterModuleExit registers; the module keeps no static for it to
+    /// destroy.
+    /// </summary>
+    internal static void ModuleExit()
     {
     }
 }
