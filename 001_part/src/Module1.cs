@@ -1171,9 +1171,9 @@ internal unsafe partial class Module1
         ((WpfControls.OcrDialog)kn((msclr.gcroot_auto*)self)).TransferKeyMessage((int32_t)key);
     }
 
-    internal static unsafe void pm(COcrDialogProxy*self, char*accessToken, char*orginPath, int32_t type)
+    internal static unsafe void pm(COcrDialogProxy*self, char*accessToken, char*originPath, int32_t type)
     {
-        ((WpfControls.OcrDialog)kn((msclr.gcroot_auto*)self)).SetAccessToken(new string(accessToken), new string(orginPath), type);
+        ((WpfControls.OcrDialog)kn((msclr.gcroot_auto*)self)).SetAccessToken(new string(accessToken), new string(originPath), type);
     }
 
     [SpecialName]
@@ -1852,18 +1852,18 @@ internal unsafe partial class Module1
         ((WpfControls.TTSPlayer)kn((msclr.gcroot_auto*)self)).WPFControlEvent -= value;
     }
 
-    internal static unsafe void un(CTTSPlayerProxy*self, char*btnName)
+    internal static unsafe void un(CTTSPlayerProxy*self, char*text)
     {
-        string text;
+        string value;
         // A null pointer is forwarded as a null text.
-        if (btnName == null)
+        if (text == null)
         {
-            text = null;
+            value = null;
         } else
         {
-            text = new string(btnName);
+            value = new string(text);
         }
-        ((WpfControls.TTSPlayer)kn((msclr.gcroot_auto*)self)).SetText(text);
+        ((WpfControls.TTSPlayer)kn((msclr.gcroot_auto*)self)).SetText(value);
     }
 
     [SpecialName]
