@@ -141,13 +141,13 @@ namespace WpfControls
         /// Type 0 keeps the source file name with an "_OCR" suffix; type 1 writes a .zip named
         /// after the source. Any other Type leaves just the folder in the box.
         /// </summary>
-        private void SetTargetPath(string dir, string orgin)
+        private void SetTargetPath(string dir, string origin)
         {
             var targetFile = dir;
             if(_ocrOptions.Type == 0)
-                targetFile = CommonHelpers.GetUniqueFileName(dir + "\\" + Path.GetFileName(orgin), "_OCR");
+                targetFile = CommonHelpers.GetUniqueFileName(dir + "\\" + Path.GetFileName(origin), "_OCR");
             else if(_ocrOptions.Type == 1)
-                targetFile = CommonHelpers.GetUniqueFileName(dir + "\\" + Path.GetFileNameWithoutExtension(orgin) + ".zip", "");
+                targetFile = CommonHelpers.GetUniqueFileName(dir + "\\" + Path.GetFileNameWithoutExtension(origin) + ".zip", "");
 
             tbTargetPath.Text = targetFile;
         }
